@@ -24,10 +24,10 @@ namespace Utility.Undo
 
 		public void UndoCommand()
 		{
-			// Undo runs the commands in the same first-to-last order as DoCommand.
-			foreach (ICommand command in this)
+			// Undo runs the commands last to first, so each one sees the state its DoCommand left.
+			for (int i = Count - 1; i >= 0; i--)
 			{
-				command.UndoCommand();
+				this[i].UndoCommand();
 			}
 		}
 

@@ -17,6 +17,14 @@ namespace Utility.Wpf
     {
 		private Collection<object> strings;
 
+		public StringJoiner()
+		{
+			ObservableCollection<object> oc = new ObservableCollection<object>();
+			oc.CollectionChanged += oc_CollectionChanged;
+			strings = oc;
+			Converter = new StringJoinMultiValueConverter();
+		}
+
 		public Collection<object> Strings
 		{
 			get // must be read-only 
