@@ -34,7 +34,9 @@ namespace ixviNix
         private void Window_ContentRendered(object sender, EventArgs e)
         {
             // Icons and the master checkbox state are set for whatever the boxes hold when the
-            // window first renders.
+            // window first renders: each pair holds the password the caller put in the Model.
+            TxtPassword.Password = TxtConfirmPassword.Password = Model.PdfOpen_Password;
+            TxtMasterPassword.Password = TxtMasterConfirmPassword.Password = Model.Master_Password;
             if (!string.IsNullOrWhiteSpace(TxtPassword.Password) || !string.IsNullOrWhiteSpace(TxtConfirmPassword.Password)) { VisibilityOfTxtPwd_OKandCancelURI(); }
             if (!string.IsNullOrWhiteSpace(TxtMasterPassword.Password) || !string.IsNullOrWhiteSpace(TxtMasterConfirmPassword.Password)) { VisibilityOfMasterPwd_OKandCancelURI(); }
             MasterPwdChkBoxVisibility();
@@ -250,6 +252,8 @@ namespace ixviNix
             this.Close();
 
             foreach (var exp in BindingOperations.GetSourceUpdatingBindings(this)) { exp.UpdateSource(); }
+            Model.PdfOpen_Password = TxtPassword.Password; Model.PdfOpen_ConfirmPassword = TxtConfirmPassword.Password;
+            Model.Master_Password = TxtMasterPassword.Password; Model.Master_ConfirmPassword = TxtMasterConfirmPassword.Password;
         }
 
         public string GetResourceString(string eString)

@@ -304,7 +304,7 @@ namespace ThemeEditor
             try
             {
                 var dict = new ResourceDictionary();
-                dict.Source = new Uri("pack://application:,,/lang/" + _current_lang + "/ThemeEditorDictionary.xaml");
+                dict.Source = new Uri("pack://application:,,,/lang/" + _current_lang + "/ThemeEditorDictionary.xaml");
                 Resources.MergedDictionaries.Add(dict);
             }
             catch (Exception)
