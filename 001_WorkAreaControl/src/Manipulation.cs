@@ -60,6 +60,7 @@ namespace WorkAreaControl
             // from GetRect.
             this.initialGrabPoint = initialGrabPoint;
             this.snapLines = snapLines;
+            this.ActiveSnapVert = this.ActiveSnapHorz = SnapLine.None;
             // Each control's rectangle is taken once here, so later updates always transform from
             // the starting geometry and errors do not build up.
             this.Controls = new Dictionary<DragResizeControl, Rect>();

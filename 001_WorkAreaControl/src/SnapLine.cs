@@ -15,7 +15,7 @@ namespace WorkAreaControl
         public double Max;
         public object Element;
 
-        public SnapLine(double value, double min, double max, object element)
+        public SnapLine(double value, double min, double max, object element = null)
         {
             this.Value = value;
             this.Min = min;
