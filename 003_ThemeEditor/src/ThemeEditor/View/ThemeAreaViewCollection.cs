@@ -89,11 +89,11 @@ namespace ThemeEditor.View
             {
                 if (theme.paperOrientation == "Portrait")
                 {
-                    Controller.ThumbnailPreviewConverters.RectConverter.ConversionParameter = theme.paperHeight;
+                    RectConverter.ConversionParameter = theme.paperHeight;
                 }
                 else //Landscape
                 {
-                    Controller.ThumbnailPreviewConverters.RectConverter.ConversionParameter = theme.paperWidth;
+                    RectConverter.ConversionParameter = theme.paperWidth;
                 }
             }
             // A theme with no composite gets a new empty one sized to the paper.
