@@ -144,10 +144,9 @@ namespace ThemeEditor
             if (PaperSizeCombo.SelectedItem != null)
             {
                 int index = PaperSizeCombo.SelectedIndex;
-                // Hundredths of an inch become inches. The integer result is converted to float
-                // only after the division, so 850 / 100 gives 8, not 8.5.
-                PageWidth = sizes[index].Width / 100;
-                PageHeight = sizes[index].Height / 100;
+                // Hundredths of an inch become inches.
+                PageWidth = sizes[index].Width / 100f;
+                PageHeight = sizes[index].Height / 100f;
                 PaperName = sizes[index].Kind.ToString();
 
                 // PaperOrientation is still null on the first selection from the constructor, so
@@ -232,9 +231,11 @@ namespace ThemeEditor
             };
 
             // The combo order follows the dictionary's enumeration order.
-            foreach (PaperSize ps in PaperSizemap.Values)
+            foreach (KeyValuePair<PaperKind, PaperSize> ps in PaperSizemap)
             {
-                sizes.Add(ps);
+                // Made from a name and a size, a PaperSize is of kind Custom until given its own.
+                ps.Value.RawKind = (int)ps.Key;
+                sizes.Add(ps.Value);
             }
 
             float width = (float) 8.5;
