@@ -42,14 +42,12 @@ namespace ThemeEditor
                 Properties.Settings.Default.MainWindowPosition.Apply(this);
             }
 
-            DataSource source = App.ThemeDirArg != null ? new FolderXmlFile(App.ThemeDirArg) : (DataSource)EmptyTheme();
-            ((ImageConverter)FindResource("imageConverter")).DataSource = source;
-            MasterTheme theme = source.LoadMasterTheme();
-            for (int i = 0; i < theme.themes.Count; i++)
+            // The themes the theme browser lists and saves to.
+            SolidWorksThemeFolder.CurrentThemePath = SolidWorksThemeFolder.InstalledThemesPath;
+            if (App.ThemeDirArg == null || !OpenTheme(new FolderXmlFile(App.ThemeDirArg), false))
             {
-                new AddTabItemCommand(tabDynamic, NewTab(theme.themes[i]), i, true).DoCommand();
+                OpenTheme(EmptyTheme(), true);
             }
-            tabDynamic.SelectedIndex = 0;
         }
 
         public CommandStack CommandStack { get; } = new CommandStack();
@@ -76,14 +74,22 @@ namespace ThemeEditor
         public InsertControl ActiveInsertControl { get; set; }
 
         /// <summary>
-        /// Whether the page can take another independent viewport.
+        /// Whether the page can take another independent viewport: their ids are the page's
+        /// TabIndex * 100 plus their index, so a page holds at most 100.
         /// </summary>
-        public bool CanInsertIndpdntVP { get; set; }
+        public bool CanInsertIndpdntVP
+        {
+            get { return ThemeView.Areas.Theme.IndpendantViewCount < 100; }
+        }
 
         /// <summary>
-        /// Whether the page can take another projected viewport.
+        /// Whether the page can take a projected viewport: it projects the page's primary
+        /// viewport.
         /// </summary>
-        public bool CanInsertProjVP { get; set; }
+        public bool CanInsertProjVP
+        {
+            get { return ThemeView.Areas.Theme.model_area != null; }
+        }
 
         /// <summary>
         /// While on, selecting a text area or imported note gives it the style in obj.
@@ -111,7 +117,8 @@ namespace ThemeEditor
         }
 
         /// <summary>
-        /// Keeps each area's IsSelected in step with the selection of its page.
+        /// Keeps each area's IsSelected, and the window's commands, in step with the selection of
+        /// its page.
         /// </summary>
         public void markSelectedItem(SelectionChangedEventArgs e)
         {
@@ -123,6 +130,8 @@ namespace ThemeEditor
             {
                 area.IsSelected = true;
             }
+            // WPF asks the commands again after input only, not after a command or undo selects.
+            CommandManager.InvalidateRequerySuggested();
         }
 
         private static SolidWorksThemeFolder EmptyTheme()

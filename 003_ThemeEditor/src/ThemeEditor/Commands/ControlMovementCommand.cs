@@ -98,6 +98,20 @@ namespace ThemeEditor.Commands
         /// </summary>
         public override void DoCommand()
         {
+            // The step is first cut to what every unlocked area has room for, so all move alike
+            // and undo, which takes the one offset back, restores each of them.
+            foreach (Area relArea in this.Areas)
+            {
+                if (!relArea.IsLocked)
+                {
+                    double room = this.SideOfMovement == MoveDirType.LEFT ? relArea.left
+                        : this.SideOfMovement == MoveDirType.RIGHT ? this.ThemePaperWidth - relArea.right
+                        : this.SideOfMovement == MoveDirType.TOP ? this.ThemePaperHeight - relArea.top
+                        : relArea.bottom;
+                    this.Offset = System.Math.Min(this.Offset, room);
+                }
+            }
+
             switch (this.SideOfMovement)
             {
                 case MoveDirType.LEFT:
@@ -132,9 +146,6 @@ namespace ThemeEditor.Commands
         /// </summary>
         public void MoveLeft()
         {
-            // The clamp happens while the loop is running. Areas already moved keep the larger
-            // step, so undo with the final, smaller offset restores them only when no clamp
-            // happened part way through.
             foreach (Area relArea in this.Areas)
             {
                 if (relArea.IsLocked)
