@@ -112,6 +112,8 @@ namespace ThemeEditor
                 // the compiler put them.
                 foreach (TabContentUserControl page in tabDynamic.Items.Cast<TabItem>().Select(tab => tab.Content).OfType<TabContentUserControl>())
                 {
+                    // Without it, the page reopened shows only the areas added after.
+                    page.ThemeView.Areas.Theme.orderDefined = page.ThemeView.Areas.Theme.orderedAreas.Count > 0;
                     new ThemeCompiler(page.ThemeView.Areas.Theme, target, new WorkAreaPreviewGenerator(page.UserControlWorkArea))
                         .Compile(Properties.Settings.Default.CompileDPI, Properties.Settings.Default.CompileQuality);
                 }

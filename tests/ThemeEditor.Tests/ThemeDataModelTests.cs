@@ -54,8 +54,8 @@ namespace ThemeEditor.Tests
             outer.AddSubGroups(new List<Group> { inner });
             page1.groupObjects.Add(outer);
             var page2 = Page();
-            page2.Hole_tables.Add(new HOLETable { type = "Hole" });
-            page2.imported_notes.Add(new ImportedNote { text_style = new TextStyle() });
+            page2.Hole_tables.Add(new HOLETable { type = "Hole", Order = 0 });
+            page2.imported_notes.Add(new ImportedNote { text_style = new TextStyle(), Order = 1 });
             page2.images.Add(new Image { name = ThumbnailArea.BackgroundImageName, img = "logo.png" });
             page2.thumbnail_area = new ThumbnailArea();
             string xml = Save(new MasterTheme { themes = new List<Theme> { page1, page2 } });
@@ -77,7 +77,7 @@ namespace ThemeEditor.Tests
             Assert.Same(g, p1.BOM_tables[0].GetTopLevelOwnerGroup());
             Assert.Same(g.SubGroups[0], p1.BOM_tables[0].GetFirstLevelOwnerGroup());
             Assert.Equal(3, g.getAllAreasOfGroupIncludingSubGroups().Count);
-            Assert.Empty(p2.orderedAreas);
+            Assert.Equal(new Area[] { p2.Hole_tables[0], p2.imported_notes[0] }, p2.orderedAreas);
             Assert.Equal("logo.png", p2.thumbnail_area.BackgroundImage.img);
             Assert.Equal(xml, Save(master));
         }

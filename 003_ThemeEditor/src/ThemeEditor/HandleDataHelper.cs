@@ -18,7 +18,8 @@ namespace ThemeEditor
 
         /// <summary>
         /// Numbers the pages, links each group to its areas and subgroups by Order, fills
-        /// orderedAreas when the page defines the order, and numbers the independent viewports.
+        /// orderedAreas (by Order when the page defines the order), and numbers the independent
+        /// viewports.
         /// </summary>
         public void updateOnload()
         {
@@ -31,9 +32,12 @@ namespace ThemeEditor
                 {
                     Link(group, null, areas);
                 }
-                if (theme.orderDefined)
+                // Without a defined order the areas stack as the page lists them: orderedAreas
+                // holds them all either way, as ThemeAreaViewCollection.Add expects.
+                theme.orderedAreas = theme.orderDefined ? areas.OrderBy(a => a.Order).ToList() : areas;
+                for (int order = 0; order < theme.orderedAreas.Count; ++order)
                 {
-                    theme.orderedAreas = areas.OrderBy(a => a.Order).ToList();
+                    theme.orderedAreas[order].Order = order;
                 }
                 theme.updateIndependantModelAreas();
             }

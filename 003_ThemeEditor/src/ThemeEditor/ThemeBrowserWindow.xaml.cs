@@ -16,6 +16,9 @@ namespace ThemeEditor
     {
         private readonly ThemeBrowserWindowMode mode;
 
+        // Loading a preview makes its theme the open one; Window_Closing puts this back.
+        private readonly ThemeDataModel.MasterTheme openTheme = ThemeDataModel.Theme.MasterTheme;
+
         public ThemeBrowserWindow(ThemeBrowserWindowMode mode)
         {
             InitializeComponent();
@@ -82,6 +85,7 @@ namespace ThemeEditor
 
         private void Window_Closing(object sender, CancelEventArgs e)
         {
+            ThemeDataModel.Theme.MasterTheme = openTheme;
             if (Properties.Settings.Default.RestoreWindowPosition)
             {
                 Properties.Settings.Default.ThemeBrowserWindowPosition = new WindowPosition(this);
