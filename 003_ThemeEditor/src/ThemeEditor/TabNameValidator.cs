@@ -17,7 +17,9 @@ namespace ThemeEditor
             App appInstance = Application.Current as App;
             bool found = false;
 
-            string newTextBox = value.ToString();
+            // The rule runs once the header is updated (ValidationStep UpdatedValue), when value is
+            // the binding expression: the new name is the header.
+            string newTextBox = tabItem.Header as string;
 
             //Remove the current selected tab item from the duplicate check
             foreach (TabItem tab in mainWindow.tabDynamic.Items)
