@@ -12,8 +12,9 @@ namespace ixviNixExample
         [STAThread]
         static void Main()
         {
-            // Registers the pack:// scheme the windows load their dictionaries and icons with.
-            new Application();
+            // Registers the pack:// scheme the windows load their dictionaries and icons with, and
+            // keeps running when one window closes, so that the next one waits for its user.
+            new Application { ShutdownMode = ShutdownMode.OnExplicitShutdown };
 
             // The caller's choices go into the window's SecurityDialogData; OK writes the user's back,
             // Cancel leaves it as it was.

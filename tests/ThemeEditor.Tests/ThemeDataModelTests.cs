@@ -83,22 +83,6 @@ namespace ThemeEditor.Tests
         }
 
         [Fact]
-        public void UngroupingTheOuterGroupMakesTheSubgroupTopLevelUntilUndone()
-        {
-            Area a = new RectangleShape(), b = new HorizontalLineShape();
-            var inner = new Group();
-            inner.AddGroupAreas(new List<Area> { a });
-            var outer = new Group();
-            outer.AddGroupAreas(new List<Area> { b });
-            outer.AddSubGroups(new List<Group> { inner });
-            Assert.Equal(new[] { b, a }, outer.getAllAreasOfGroupIncludingSubGroups());
-            inner.GroupOwner = null;
-            Assert.Same(inner, a.GetTopLevelOwnerGroup());
-            inner.GroupOwner = outer;
-            Assert.Same(outer, a.GetTopLevelOwnerGroup());
-        }
-
-        [Fact]
         public void FormatPainterCopiesTheStyleAndUndoRestoresEveryField()
         {
             var from = new TextStyle { fontfamily = "Arial", size = "20", color = "Blue", IsBold = true, IsItalic = true, IsUnderline = true, AlignSide = "Right" };

@@ -75,7 +75,7 @@ namespace ThemeEditor
             try
             {
                 // Opened keys are never closed or disposed here.
-                rkey = Registry.CurrentUser.OpenSubKey(sSubKey, bReadOnly);
+                rkey = Registry.CurrentUser.OpenSubKey(sSubKey, !bReadOnly);
                 if (rkey != null)
                 {
                     obj = rkey.GetValue(sKeyName);
@@ -83,7 +83,7 @@ namespace ThemeEditor
                         return obj;
                 }
 
-                rkey = Registry.LocalMachine.OpenSubKey(sSubKey, bReadOnly);
+                rkey = Registry.LocalMachine.OpenSubKey(sSubKey, !bReadOnly);
                 if (rkey != null)
                 {
                     obj = rkey.GetValue(sKeyName);
@@ -93,7 +93,7 @@ namespace ThemeEditor
 
                 // Older versions are looked up under the current user only.
                 sSubKey = @"software\" + _appname + @"\solidworks 2009\" + _subkey;
-                rkey = Registry.CurrentUser.OpenSubKey(sSubKey, bReadOnly);
+                rkey = Registry.CurrentUser.OpenSubKey(sSubKey, !bReadOnly);
                 if (rkey != null)
                 {
                     obj = rkey.GetValue(sKeyName);
@@ -102,7 +102,7 @@ namespace ThemeEditor
                 }
 
                 sSubKey = @"software\" + _appname + @"\solidworks 2008\" + _subkey;
-                rkey = Registry.CurrentUser.OpenSubKey(sSubKey, bReadOnly);
+                rkey = Registry.CurrentUser.OpenSubKey(sSubKey, !bReadOnly);
                 if (rkey != null)
                 {
                     obj = rkey.GetValue(sKeyName);
@@ -111,7 +111,7 @@ namespace ThemeEditor
                 }
 
                 sSubKey = @"software\" + _appname + @"\solidworks 2007\" + _subkey;
-                rkey = Registry.CurrentUser.OpenSubKey(sSubKey, bReadOnly);
+                rkey = Registry.CurrentUser.OpenSubKey(sSubKey, !bReadOnly);
                 if (rkey != null)
                 {
                     obj = rkey.GetValue(sKeyName);
@@ -120,7 +120,7 @@ namespace ThemeEditor
                 }
 
                 sSubKey = @"software\" + _appname + @"\solidworks 2006\" + _subkey;
-                rkey = Registry.CurrentUser.OpenSubKey(sSubKey, bReadOnly);
+                rkey = Registry.CurrentUser.OpenSubKey(sSubKey, !bReadOnly);
                 if (rkey != null)
                 {
                     obj = rkey.GetValue(sKeyName);
@@ -129,7 +129,7 @@ namespace ThemeEditor
                 }
 
                 sSubKey = @"software\" + _appname + @"\solidworks 2005\" + _subkey;
-                rkey = Registry.CurrentUser.OpenSubKey(sSubKey, bReadOnly);
+                rkey = Registry.CurrentUser.OpenSubKey(sSubKey, !bReadOnly);
                 if (rkey != null)
                 {
                     obj = rkey.GetValue(sKeyName);
