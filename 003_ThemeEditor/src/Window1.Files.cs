@@ -109,7 +109,8 @@ namespace ThemeEditor
                     }
                 }
                 // Compiling first, as --compile does, so the theme saved names the images where
-                // the compiler put them.
+                // the compiler put them; the pages show them from there at once.
+                ((ImageConverter)FindResource("imageConverter")).DataSource = target;
                 foreach (TabContentUserControl page in tabDynamic.Items.Cast<TabItem>().Select(tab => tab.Content).OfType<TabContentUserControl>())
                 {
                     // Without it, the page reopened shows only the areas added after.
@@ -123,6 +124,7 @@ namespace ThemeEditor
             }
             catch (ThemeDataSourceException e)
             {
+                ((ImageConverter)FindResource("imageConverter")).DataSource = dataSource;
                 ShowError(string.Format(Properties.Resources.ErrorCreatingTheme, e.Message));
                 return false;
             }

@@ -315,8 +315,21 @@ namespace ThemeEditor
             ((App)Application.Current).ShowHelp();
         }
 
+        /// <summary>
+        /// Asks whether to save the changes first, and stays open on Cancel or a failed save. A
+        /// window closed at a shutdown before it was shown keeps no position.
+        /// </summary>
         private void Window_Closing(object sender, CancelEventArgs e)
         {
+            if (!IsLoaded)
+            {
+                return;
+            }
+            if (!ConfirmDiscard())
+            {
+                e.Cancel = true;
+                return;
+            }
             if (Properties.Settings.Default.RestoreWindowPosition)
             {
                 Properties.Settings.Default.MainWindowPosition = new WindowPosition(this);
