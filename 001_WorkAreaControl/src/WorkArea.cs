@@ -238,6 +238,18 @@ namespace WorkAreaControl
         }
 
         /// <summary>
+        /// The list box starts its auto-scroll timer whenever it holds the capture, and each tick
+        /// with the pointer outside moves the selection; a move or resize starts none.
+        /// </summary>
+        protected override void OnIsMouseCapturedChanged(DependencyPropertyChangedEventArgs e)
+        {
+            if (manipulation == null || !IsMouseCaptured)
+            {
+                base.OnIsMouseCapturedChanged(e);
+            }
+        }
+
+        /// <summary>
         /// A release of the button and any other loss of capture both end the manipulation.
         /// </summary>
         protected override void OnLostMouseCapture(MouseEventArgs e)
@@ -260,10 +272,15 @@ namespace WorkAreaControl
             }
         }
 
+        /// <summary>
+        /// A press on a handle selects its container, as a press on the container does; only the
+        /// left button starts a resize.
+        /// </summary>
         private void Handle_MouseDown(object sender, HandleMouseDownEventArgs e)
         {
             DragResizeControl c = (DragResizeControl)e.AdornedElement;
-            if (c.IsLocked)
+            c.IsSelected = true;
+            if (c.IsLocked || e.Mouse.ChangedButton != MouseButton.Left)
             {
                 return;
             }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using ThemeDataModel;
 using Utility.Undo;
 using Xunit;
@@ -24,12 +25,16 @@ namespace ThemeEditor.Tests
             Assert.Equal(new object[] { "Notes", "Verdana", "14", "#FF0000", true, true, true },
                 new object[] { area.Value, style.fontfamily, style.size, style.color, style.IsBold, style.IsItalic, style.IsUnderline });
 
+            // The open toolbar is told of each change undone, under the proxy's property names.
+            var told = new HashSet<string>();
+            proxy.PropertyChanged += (sender, e) => told.Add(e.PropertyName);
             while (stack.Count > 0)
             {
                 stack.Undo();
             }
             Assert.Equal(new object[] { "Title", "Arial", "12", "#000000", false, false, false },
-                new object[] { area.Value, style.fontfamily, style.size, style.color, style.IsBold, style.IsItalic, style.IsUnderline });
+                new object[] { proxy.Text, proxy.fontfamily, proxy.size, proxy.color, proxy.IsBold, proxy.IsItalic, proxy.IsUnderline });
+            Assert.Superset(new HashSet<string> { "Text", "fontfamily", "size", "color", "IsBold", "IsItalic", "IsUnderline" }, told);
         }
     }
 }

@@ -20,13 +20,12 @@ namespace Utility.ObjectModel
         }
 
         /// <summary>
-        /// Sets a property of obj (Data or a part of it) through the CommandStack and notifies
-        /// the same name on the proxy.
+        /// Sets a property of obj (Data or a part of it) through the CommandStack. The proxy
+        /// tells of it, under its own property's name, when obj does, as for any change to obj.
         /// </summary>
         protected void Change<TObject, TProperty>(TObject obj, string property, TProperty value)
         {
             CommandStack.Do(new ChangePropertyCommand<TObject, TProperty>(obj, property, value));
-            Notify(property);
         }
 
         protected void Notify(string property)

@@ -11,10 +11,17 @@ namespace ThemeEditor
         public TextAreaToolBarProxy(TextArea area, CommandStack commandStack)
             : base(area, area.text_style, commandStack)
         {
+            area.PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == "Value")
+                {
+                    Notify("Text");
+                }
+            };
         }
 
         /// <summary>
-        /// The text of the area, edited in place.
+        /// The text of the area, edited in place; a change to the area's Value is told as Text.
         /// </summary>
         public string Text
         {

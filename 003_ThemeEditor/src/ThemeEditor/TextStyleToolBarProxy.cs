@@ -6,7 +6,8 @@ namespace ThemeEditor
 {
     /// <summary>
     /// What a text toolbar binds to: the style of an area's text, changed through the
-    /// CommandStack. Each property bears the name of the TextStyle property it changes.
+    /// CommandStack. Each property bears the name of the TextStyle property it changes, and each
+    /// change to the style, by undo or any other means, is told under that name.
     /// </summary>
     public abstract class TextStyleToolBarProxy<T> : ToolBarProxy<T>
     {
@@ -16,6 +17,7 @@ namespace ThemeEditor
             : base(area, commandStack)
         {
             this.style = style;
+            style.PropertyChanged += (sender, e) => Notify(e.PropertyName);
         }
 
         public string fontfamily
