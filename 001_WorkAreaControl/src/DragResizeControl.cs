@@ -45,9 +45,14 @@ namespace WorkAreaControl
             // template is set during construction.
             this.adorner = new ResizeHandlesAdorner(this);
             // IsMouseOver has no override hook, so a value-changed listener on its descriptor is
-            // used to catch every hover change.
+            // used to catch every hover change. The descriptor holds its listeners strongly, so
+            // the listener is there only while the control is loaded.
             DependencyPropertyDescriptor dpd = DependencyPropertyDescriptor.FromProperty(IsMouseOverProperty, typeof(DragResizeControl));
-            if (dpd != null) dpd.AddValueChanged(this, UpdateIsHover);
+            if (dpd != null)
+            {
+                Loaded += (sender, e) => dpd.AddValueChanged(this, UpdateIsHover);
+                Unloaded += (sender, e) => dpd.RemoveValueChanged(this, UpdateIsHover);
+            }
         }
 
         private void UpdateIsHover(object obj, EventArgs args)
@@ -65,9 +70,17 @@ namespace WorkAreaControl
         protected override void OnInitialized(EventArgs e)
         {
             base.OnInitialized(e);
-            // Requires an adorner layer among the control's ancestors by the time it is
-            // initialized; the layer lookup returns null when none exists.
-            AdornerLayer.GetAdornerLayer(this).Add(this.adorner);
+            // A control initialized before it sits under an adorner layer, as when declared in
+            // markup, gets its adorner once it is loaded.
+            AdornerLayer layer = AdornerLayer.GetAdornerLayer(this);
+            if (layer != null) layer.Add(this.adorner);
+            else Loaded += AddAdornerWhenLoaded;
+        }
+
+        private void AddAdornerWhenLoaded(object sender, RoutedEventArgs e)
+        {
+            Loaded -= AddAdornerWhenLoaded;
+            AdornerLayer.GetAdornerLayer(this)?.Add(this.adorner);
         }
 
         [Description("AdornerTemplate"), Category("AdornerTemplate Category"), Browsable(true), DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
@@ -126,7 +139,7 @@ namespace WorkAreaControl
 
         public override string ToString()
         {
-            return "DragResizeControl " + this.Content.ToString();
+            return "DragResizeControl " + this.Content;
         }
 
         [Description("LockAspectRatio"), Category("LockAspectRatio Category"), Browsable(true), DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]

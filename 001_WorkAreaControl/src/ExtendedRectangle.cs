@@ -70,9 +70,12 @@ namespace WorkAreaControl
 
         /// <summary>
         /// Copies only the geometry; SizeConstraints, MaintainAscpectRatio and AspectRatio keep
-        /// their defaults.
+        /// their defaults. The Rect is taken whole, so an empty one stays empty.
         /// </summary>
-        public ExtendedRectangle(Rect rect) : this(rect.X, rect.Y, rect.Width, rect.Height) { }
+        public ExtendedRectangle(Rect rect)
+        {
+            rectangle = rect;
+        }
 
         public ExtendedRectangle(ExtendedRectangle rect) : this(rect.rectangle) { }
 
@@ -472,7 +475,7 @@ namespace WorkAreaControl
 
         public Rect ToRect()
         {
-            return new Rect(this.X, this.Y, this.Width, this.Height);
+            return rectangle;
         }
 
         /// <summary>

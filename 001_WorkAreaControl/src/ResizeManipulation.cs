@@ -224,8 +224,8 @@ namespace WorkAreaControl
             }
 
             // Only the control passed to the single-control constructor is checked here; the list
-            // constructor does not set it, so this throws there.
-            if (ActiveControl.LockAspectRatio)
+            // constructor sets none, so its controls keep their own ratios.
+            if (ActiveControl != null && ActiveControl.LockAspectRatio)
             {
                 horizRatio = maxRatio;
                 vertRatio = maxRatio;

@@ -111,7 +111,7 @@ namespace WorkAreaControl
             // Search down the list from the intersection
             offset = -1;
             // The downward walk stops at its first match and compares it with the upward one by
-            // range distance; on a tie it takes the lower line.
+            // range distance, then by value distance; on a full tie it takes the lower line.
             while (i + offset >= 0 && this.ValueDistance(source, search[i + offset]) <= this.SnapSettings.SnapDistance)
             {
                 // Search for a snapline that has ranges within proximity and is closer than the last find
@@ -124,7 +124,9 @@ namespace WorkAreaControl
                         return newDir;
                     }
 
-                    return (RangeDistance(source, found) < RangeDistance(source, newDir)) ? found : newDir;
+                    double foundRange = RangeDistance(source, found);
+                    double newRange = RangeDistance(source, newDir);
+                    return (foundRange < newRange || (foundRange == newRange && ValueDistance(source, found) < ValueDistance(source, newDir))) ? found : newDir;
                 }
 
                 offset--;

@@ -42,6 +42,14 @@ namespace WorkAreaControl.Tests
         }
 
         [Fact]
+        public void AnEmptyIntersectionCopiesAndConvertsAsEmpty()
+        {
+            var empty = ExtendedRectangle.Intersect(new ExtendedRectangle(0, 0, 10, 10), new ExtendedRectangle(20, 20, 5, 5));
+            Assert.True(new ExtendedRectangle(empty).Rectangle.IsEmpty);
+            Assert.True(empty.ToRect().IsEmpty);
+        }
+
+        [Fact]
         public void MinDistanceIsToTheNearestEdge()
         {
             var r = new ExtendedRectangle(0, 0, 10, 10);

@@ -34,7 +34,7 @@ namespace WorkAreaControl.Tests
         }
 
         [Fact]
-        public void LinesOnBothSidesGiveTheOneWithTheNearerRange()
+        public void LinesOnBothSidesGiveTheOneWithTheNearerRangeThenTheNearerValue()
         {
             var snaps = new SnapCollection { SnapSettings = new SnapSettings { SnapEnabled = true, SnapDistance = 10, ExtendLineDistance = 50 } };
             snaps.Add(new Rect(0, 45, 10, 50), "below");
@@ -42,6 +42,13 @@ namespace WorkAreaControl.Tests
             snaps.Sort();
             // Top edge 100 over x 40..60: 95 is nearer in value but 30 away in range; 106 overlaps.
             Assert.Equal("above", snaps.FindHorzSnapLine(new SnapLine(100, 40, 60)).Element);
+
+            var overlapping = new SnapCollection { SnapSettings = snaps.SnapSettings };
+            overlapping.Add(new Rect(40, 42, 20, 50), "below");
+            overlapping.Add(new Rect(40, 103, 20, 50), "above");
+            overlapping.Sort();
+            // 92 and 103 both overlap x 40..60; 103 is the nearer to 100.
+            Assert.Equal(103, overlapping.FindHorzSnapLine(new SnapLine(100, 40, 60)).Value);
         }
 
         [Fact]
