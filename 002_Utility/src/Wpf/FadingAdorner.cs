@@ -23,11 +23,23 @@ namespace Utility.Wpf
             
         }
 
+        private UIElement root;
+
         protected override void OnInitialized(EventArgs e)
         {
             // Preview mouse moves on the root of the visual tree fire for moves anywhere under it,
             // even ones that inner elements handle.
-            GetRoot(AdornerLayer.GetAdornerLayer(AdornedElement)).PreviewMouseMove += FadingAdorner_MouseMove;
+            root = GetRoot(AdornerLayer.GetAdornerLayer(AdornedElement));
+            root.PreviewMouseMove += FadingAdorner_MouseMove;
+        }
+
+        /// <summary>
+        /// Taken off its layer, the adorner lets go of the root's mouse moves.
+        /// </summary>
+        protected override void OnVisualParentChanged(DependencyObject oldParent)
+        {
+            base.OnVisualParentChanged(oldParent);
+            if (VisualParent == null && root != null) root.PreviewMouseMove -= FadingAdorner_MouseMove;
         }
 
         /// <summary>

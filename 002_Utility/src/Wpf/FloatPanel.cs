@@ -43,14 +43,19 @@ namespace Utility.Wpf
 		protected override Size MeasureOverride(Size availableSize)
 		{
 			// Children are measured unconstrained, so DesiredSize is their natural size. The panel
-			// claims all the space it is offered.
+			// claims all the space it is offered; where that is unbounded, as in a scroll viewer,
+			// it claims the largest child's extent instead.
 			Size childSize = new Size(double.PositiveInfinity, double.PositiveInfinity);
+			Size largest = new Size();
 			foreach (UIElement element in InternalChildren)
 			{
 				element.Measure(childSize);
+				largest.Width = System.Math.Max(largest.Width, element.DesiredSize.Width);
+				largest.Height = System.Math.Max(largest.Height, element.DesiredSize.Height);
 			}
 
-			return availableSize;
+			return new Size(double.IsInfinity(availableSize.Width) ? largest.Width : availableSize.Width,
+				double.IsInfinity(availableSize.Height) ? largest.Height : availableSize.Height);
 		}
 
 		protected override Size ArrangeOverride(Size finalSize)

@@ -46,6 +46,7 @@ namespace Utility.Wpf
             MemoryStream memoryStream = new MemoryStream();
             // PNG keeps the icon's alpha channel.
             bitmap.Save(memoryStream, System.Drawing.Imaging.ImageFormat.Png);
+            bitmap.Dispose();
             BitmapImage bmpImage = new BitmapImage();
             bmpImage.BeginInit();
             // Save leaves the stream at its end. Rewind it, or the BitmapImage has nothing to

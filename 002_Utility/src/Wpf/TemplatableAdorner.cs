@@ -154,9 +154,10 @@ namespace Utility.Wpf
 
 			if (Constrain)
 			{
-				// Constrain requires the parent to be an AdornerLayer. The content is re-measured,
+				// Constrain requires the visual parent to be an AdornerLayer; the layer adds the
+				// adorner only visually, so it is no logical parent. The content is re-measured,
 				// capped to the layer's size.
-				AdornerLayer adorner = (AdornerLayer)Parent;
+				AdornerLayer adorner = (AdornerLayer)VisualParent;
 				if (Content.DesiredSize.Width > adorner.ActualWidth)
 					constraint.Width = adorner.ActualWidth;
 				if (Content.DesiredSize.Height > adorner.ActualHeight)
@@ -170,7 +171,7 @@ namespace Utility.Wpf
 
 		protected Rect GetBounds()
 		{
-			AdornerLayer adorner = (AdornerLayer)Parent;
+			AdornerLayer adorner = (AdornerLayer)VisualParent;
 			// The layer's origin in the adorned element's coordinates, the space the adorner is
 			// arranged in.
 			Point topleft = adorner.TranslatePoint(new Point(0, 0), AdornedElement);
