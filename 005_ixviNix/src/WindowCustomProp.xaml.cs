@@ -106,8 +106,9 @@ namespace ixviNix
                     if (row.IsConfig)
                         resVal = "Varies";
                     // The || short-circuits for config rows, so TryGetValue is skipped and resVal
-                    // keeps "Varies". For other rows, CustomPropMap must already be assigned.
-                    if (row.IsConfig || CustomPropMap.TryGetValue (selItem, out resVal))
+                    // keeps "Varies". For other rows, CustomPropMap must already be assigned, and a
+                    // cleared selection writes nothing.
+                    if (row.IsConfig || (selItem != null && CustomPropMap.TryGetValue (selItem, out resVal)))
                     {
                         // ItemsSource is bound to Entries on this same Model, so the current row
                         // is found in this list.
