@@ -83,6 +83,18 @@ namespace ThemeEditor.Tests
         }
 
         [Fact]
+        public void ImageCloneCopiesItsComponentsAndTakesAChildWithoutAny()
+        {
+            var composite = new Image { components = new List<Area> { new Image { name = "paper", components = new List<Area> { new LabelArea() } } } };
+            var copy = (Image)((System.ICloneable)composite).Clone();
+            var paper = (Image)copy.components.Single();
+            Assert.Equal("paper", paper.name);
+            Assert.NotSame(composite.components[0], paper);
+            // Children are cloned through Area.Clone, which leaves them no component list.
+            Assert.Empty(((Image)((System.ICloneable)paper).Clone()).components);
+        }
+
+        [Fact]
         public void FormatPainterCopiesTheStyleAndUndoRestoresEveryField()
         {
             var from = new TextStyle { fontfamily = "Arial", size = "20", color = "Blue", IsBold = true, IsItalic = true, IsUnderline = true, AlignSide = "Right" };

@@ -19,7 +19,7 @@ namespace ThemeDataModel
             set
             {
                 table_type = value;
-                NotifyPropertyChanged("Table_Type");
+                NotifyPropertyChanged("type");
             }
         }
     }

@@ -31,7 +31,7 @@ namespace ThemeDataModel
             set
             {
                 table_type = value;
-                NotifyPropertyChanged("Table_Type");
+                NotifyPropertyChanged("type");
             }
         }
         #endregion Public Properties

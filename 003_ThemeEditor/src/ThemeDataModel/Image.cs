@@ -75,9 +75,14 @@ namespace ThemeDataModel
         {
             var clone = (Image)this.MemberwiseClone();
             clone.components = new List<Area>();
-            foreach (var c in components)
+            // An image without a component list, such as a child cloned through Area.Clone, gives
+            // a clone with an empty one.
+            if (components != null)
             {
-                clone.components.Add((Area)c.Clone());
+                foreach (var c in components)
+                {
+                    clone.components.Add((Area)c.Clone());
+                }
             }
             return clone;
         }

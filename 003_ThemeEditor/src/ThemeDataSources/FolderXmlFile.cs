@@ -83,14 +83,15 @@ namespace ThemeDataSources
       {
          try
          {
-            TextReader reader=new StreamReader(ThemeXmlFile.FullName);
+            using(TextReader reader=new StreamReader(ThemeXmlFile.FullName))
+            {
+               XmlSerializer deserializer=new XmlSerializer(typeof(Theme));
+               Theme thm=(Theme)deserializer.Deserialize(reader);
 
-            XmlSerializer deserializer=new XmlSerializer(typeof(Theme));
-            Theme thm=(Theme)deserializer.Deserialize(reader);
+               reader.Close();
 
-            reader.Close();
-
-            return thm;
+               return thm;
+            }
          }
          catch(DirectoryNotFoundException e)
          {
@@ -124,12 +125,14 @@ namespace ThemeDataSources
       {
          try
          {
-            TextReader reader=new StreamReader(ThemeXmlFile.FullName);
+            MasterTheme masterThm;
+            using(TextReader reader=new StreamReader(ThemeXmlFile.FullName))
+            {
+               XmlSerializer deserializer=new XmlSerializer(typeof(MasterTheme));
+               masterThm=(MasterTheme)deserializer.Deserialize(reader);
 
-            XmlSerializer deserializer=new XmlSerializer(typeof(MasterTheme));
-            MasterTheme masterThm=(MasterTheme)deserializer.Deserialize(reader);
-
-            reader.Close();
+               reader.Close();
+            }
             // Post-load processing runs only after a successful deserialization. Its IO or
             // InvalidOperation exceptions are mapped by the handlers below as well.
             ThemeEditor.HandleDataHelper handlerwm=new ThemeEditor.HandleDataHelper(masterThm);
@@ -173,12 +176,13 @@ namespace ThemeDataSources
             // that Name returns.
             theme.name=this.BaseDirectory.Name;
             // StreamWriter(path) creates the file or truncates an existing one.
-            TextWriter writer=new StreamWriter(ThemeXmlFile.FullName);
+            using(TextWriter writer=new StreamWriter(ThemeXmlFile.FullName))
+            {
+               XmlSerializer deserializer=new XmlSerializer(typeof(Theme));
+               deserializer.Serialize(writer, theme);
 
-            XmlSerializer deserializer=new XmlSerializer(typeof(Theme));
-            deserializer.Serialize(writer, theme);
-
-            writer.Close();
+               writer.Close();
+            }
          }
          catch(sec.SecurityException e)
          {
@@ -215,12 +219,13 @@ namespace ThemeDataSources
                // Every theme in the set receives the same folder name.
                theme.name=this.BaseDirectory.Name;
             }
-            TextWriter writer=new StreamWriter(ThemeXmlFile.FullName);
+            using(TextWriter writer=new StreamWriter(ThemeXmlFile.FullName))
+            {
+               XmlSerializer deserializer=new XmlSerializer(typeof(MasterTheme));
+               deserializer.Serialize(writer, masterThm);
 
-            XmlSerializer deserializer=new XmlSerializer(typeof(MasterTheme));
-            deserializer.Serialize(writer, masterThm);
-
-            writer.Close();
+               writer.Close();
+            }
          }
          catch(sec.SecurityException e)
          {
@@ -262,19 +267,21 @@ namespace ThemeDataSources
                return;
             }
             // FileMode.Create replaces any existing file of that name.
-            FileStream str=new FileStream(BaseDirectory.FullName+"\\"+name, FileMode.Create);
-            var buff=new byte[BufferSize];
-            var size=0;
-            // Copies from the source's current position and leaves the source open. IO errors
-            // other than the two permission cases propagate unmapped.
-            for(;;)
+            using(FileStream str=new FileStream(BaseDirectory.FullName+"\\"+name, FileMode.Create))
             {
-               var cnt=data.Read(buff, 0, BufferSize);
-               if(cnt==0) break;
-               str.Write(buff, 0, cnt);
-               size+=cnt;
+               var buff=new byte[BufferSize];
+               var size=0;
+               // Copies from the source's current position and leaves the source open. IO errors
+               // other than the two permission cases propagate unmapped.
+               for(;;)
+               {
+                  var cnt=data.Read(buff, 0, BufferSize);
+                  if(cnt==0) break;
+                  str.Write(buff, 0, cnt);
+                  size+=cnt;
+               }
+               str.Close();
             }
-            str.Close();
          }
          catch(sec.SecurityException e)
          {
@@ -300,9 +307,8 @@ namespace ThemeDataSources
          try
          {
             Stream str;
-            // OpenOrCreate does not truncate. Writing fewer bytes than the existing file holds
-            // leaves its old tail in place.
-            if(write) str=new FileStream(BaseDirectory.FullName+Path.DirectorySeparatorChar+name, FileMode.OpenOrCreate, FileAccess.Write);
+            // A file opened to be written is emptied first, so a shorter item leaves no old tail.
+            if(write) str=new FileStream(BaseDirectory.FullName+Path.DirectorySeparatorChar+name, FileMode.Create, FileAccess.Write);
             else str=new FileStream(BaseDirectory.FullName+Path.DirectorySeparatorChar+name, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             // Tracked so that Close can close it. A caller closing it first is harmless, since
             // closing a FileStream twice does not throw.
@@ -434,7 +440,7 @@ namespace ThemeDataSources
                   return null;
                }
             }
-            return String.Join(Path.PathSeparator.ToString(), pathParts, baseDirParts.Length, pathParts.Length-baseDirParts.Length);
+            return String.Join(Path.DirectorySeparatorChar.ToString(), pathParts, baseDirParts.Length, pathParts.Length-baseDirParts.Length);
          }
          catch
          {

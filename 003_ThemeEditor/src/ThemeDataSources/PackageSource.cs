@@ -73,9 +73,9 @@ namespace ThemeDataSources
 
       private static string GetName(Uri uri)
       {
-         // OriginalString keeps the leading slash. An item added as "img.png" is therefore listed
-         // as "/img.png".
-         return uri.OriginalString;
+         // The part URI's leading slash is dropped, so an item added as "img.png" is listed as
+         // "img.png" and GetUri turns that name back into the same part.
+         return uri.OriginalString.TrimStart('/');
       }
 
       #region IDataSource Members
@@ -121,8 +121,9 @@ namespace ThemeDataSources
       /// <param name="masterthm">The masterthm.</param>
       public override void SaveTheme(MasterTheme masterthm)
       {
-         // Only makes sure the theme.xml part exists. The master theme itself is not written.
-         GetItem(ThemeXmlName, true);
+         // Only makes sure the theme.xml part exists, leaving an existing one as it is. The master
+         // theme itself is not written.
+         if(!package.PartExists(ThemeXmlUri)) GetItem(ThemeXmlName, true);
          package.Flush();
       }
 
@@ -152,12 +153,13 @@ namespace ThemeDataSources
       {
          PackagePart part;
          
-         // A missing part is created even when the caller only reads. A lookup of an unknown name
-         // therefore adds an empty part.
-         if(!package.PartExists(GetUri(name))) part=package.CreatePart(GetUri(name), "theme/item");
+         // A missing part is created only to be written; reading an unknown name throws from
+         // GetPart. A part opened to be written is emptied first, so a shorter item leaves no
+         // old tail.
+         if(write && !package.PartExists(GetUri(name))) part=package.CreatePart(GetUri(name), "theme/item");
          else part=package.GetPart(GetUri(name));
          
-         return part.GetStream();
+         return write ? part.GetStream(FileMode.Create) : part.GetStream();
       }
 
       /// <summary>
@@ -178,7 +180,7 @@ namespace ThemeDataSources
          StringCollection list=new StringCollection();
          foreach(var part in package.GetParts())
          {
-            // Every part is listed, including "/theme.xml".
+            // Every part is listed, including "theme.xml".
             list.Add(GetName(part));
          }
          return list;

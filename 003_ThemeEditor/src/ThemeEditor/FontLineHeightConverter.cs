@@ -36,8 +36,8 @@ namespace ThemeEditor
             double fontScaling = 1.0;
             foreach (KeyValuePair<string, double> kvp in fontNameLineSpacingMap)
             {
-                // This is a case-insensitive name match, so fontName must not be null.
-                if (kvp.Key.ToLower() == fontName.ToLower())
+                // This is a case-insensitive name match; an unset font name matches nothing.
+                if (kvp.Key.ToLower() == fontName?.ToLower())
                 {
                     found = true;
                     fontScaling = kvp.Value;
@@ -52,9 +52,13 @@ namespace ThemeEditor
             // height.
             int.TryParse(size, out lineHeight);
 
-            System.Drawing.FontFamily fontFamily = new System.Drawing.FontFamily(fontName);
-            int emHeight = fontFamily.GetEmHeight(System.Drawing.FontStyle.Regular);
-            int lineSpaceHeight = fontFamily.GetLineSpacing(System.Drawing.FontStyle.Regular);
+            int emHeight;
+            int lineSpaceHeight;
+            using (System.Drawing.FontFamily fontFamily = new System.Drawing.FontFamily(fontName))
+            {
+                emHeight = fontFamily.GetEmHeight(System.Drawing.FontStyle.Regular);
+                lineSpaceHeight = fontFamily.GetLineSpacing(System.Drawing.FontStyle.Regular);
+            }
 
             // This uses integer arithmetic, so the point value is truncated. For example, size 36
             // with line spacing 2400 and em height 2048 gives 42, not 42.19.

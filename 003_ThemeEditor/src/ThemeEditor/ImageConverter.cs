@@ -89,9 +89,12 @@ namespace ThemeEditor
 
         public static string ConvertBack(ImageSource source, IDataSource dataSource)
         {
-            // source must be a BitmapImage built from a URI, because images loaded from a stream
-            // have no UriSource.
-            string image = ((BitmapImage)source).UriSource.LocalPath;
+            // An image read from the data source has no UriSource; its file stream names the
+            // file instead. A null image, or one with neither, gives no name.
+            BitmapImage bitmap = source as BitmapImage;
+            if (bitmap == null) return null;
+            string image = bitmap.UriSource != null ? bitmap.UriSource.LocalPath : (bitmap.StreamSource as System.IO.FileStream)?.Name;
+            if (image == null) return null;
             string itemName = dataSource.ItemName(image);
             if (itemName != null)
                 return itemName;

@@ -21,9 +21,9 @@ namespace ThemeEditor
     ///		<!-- Constant value - inefficient, but still required -->
     ///		<Binding Source="400"/>
     ///	</Binding>
-    /// The converter doesn't care about all those extra bindings - it only uses the first 4. The last
-    /// one is a constant amount, instead of a specific area property, to tell it the height. This is
-    /// only used for on WPF->TP conversion.
+    /// The converter takes the area from the first 4 bindings. The last one is a constant amount,
+    /// instead of a specific area property, to tell it the height when no converter parameter
+    /// does.
     /// 
     /// We need the constant value in the one way binding because
     ///   a) WPF supports SetCurrentValue and this method is treated by the binding as a one way
@@ -170,7 +170,8 @@ namespace ThemeEditor
                 double bottom = (double)values[2];
                 double left = (double)values[3];
 
-                double containerHeight = getContainerHeight(parameter);
+                // Without a converter parameter, the constant fifth binding gives the height.
+                double containerHeight = getContainerHeight(parameter ?? (values.Length > 4 ? values[4] : null));
 
                 return Convert(top, right, bottom, left, containerHeight);
             }

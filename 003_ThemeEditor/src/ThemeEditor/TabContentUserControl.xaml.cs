@@ -160,8 +160,8 @@ namespace ThemeEditor
                 // With the format painter on and a single item selected, the first pick under
                 // postSelectionFormatPainter stores that item's style in win.obj. Each later pick
                 // applies the stored style through the undo stack. Locked items are left
-                // unchanged.
-                if (workArea.SelectedItems.Count == 1 && win.IsFormatPainterEnabled)
+                // unchanged. A deselection that leaves one item picks nothing.
+                if (workArea.SelectedItems.Count == 1 && win.IsFormatPainterEnabled && e.AddedItems.Count > 0)
                 {
                     Object selectedObj = e.AddedItems[0];
                     if (selectedObj is TextArea)
@@ -693,10 +693,11 @@ namespace ThemeEditor
                 }
                 if (dataContext is ImportedNoteToolBarProxy)
                 {
+                    // A note toolbar's command goes to the selected notes only.
                     List<Area> targets = new List<Area>();
                     foreach (object item in this.workArea.SelectedItems)
                     {
-                        targets.Add((ImportedNote)item);
+                        if (item is ImportedNote) targets.Add((ImportedNote)item);
                     }
                     return targets;
                 }

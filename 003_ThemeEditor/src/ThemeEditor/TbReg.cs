@@ -52,9 +52,9 @@ namespace ThemeEditor
                     StringBuilder result = new StringBuilder(255);
                     int i = GetPrivateProfileString("OEMNAME", "OEMREGISTRYNAME", "NONE", result, 255, sIniFilename);
                     string sResult = result.ToString();
-                    // Results of 3 characters or fewer keep the default. This covers the "NONE"
-                    // default, which has 4 characters.
-                    if (sResult.Length > 3)
+                    // Results of 3 characters or fewer keep the default, and so does "NONE", what
+                    // the lookup gives when the file names no OEM registry name.
+                    if (sResult.Length > 3 && sResult != "NONE")
                         sRootRegistryName = sResult;
                 }
             }
@@ -74,11 +74,12 @@ namespace ThemeEditor
             string sSubKey = @"software\" + _appname + @"\" + _version + @"\" + _subkey;
             try
             {
-                // Opened keys are never closed or disposed here.
+                // Each opened key is closed once its value is read.
                 rkey = Registry.CurrentUser.OpenSubKey(sSubKey, !bReadOnly);
                 if (rkey != null)
                 {
                     obj = rkey.GetValue(sKeyName);
+                    rkey.Close();
                     if (obj != null)
                         return obj;
                 }
@@ -87,6 +88,7 @@ namespace ThemeEditor
                 if (rkey != null)
                 {
                     obj = rkey.GetValue(sKeyName);
+                    rkey.Close();
                     if (obj != null)
                         return obj;
                 }
@@ -97,6 +99,7 @@ namespace ThemeEditor
                 if (rkey != null)
                 {
                     obj = rkey.GetValue(sKeyName);
+                    rkey.Close();
                     if (obj != null)
                         return obj;
                 }
@@ -106,6 +109,7 @@ namespace ThemeEditor
                 if (rkey != null)
                 {
                     obj = rkey.GetValue(sKeyName);
+                    rkey.Close();
                     if (obj != null)
                         return obj;
                 }
@@ -115,6 +119,7 @@ namespace ThemeEditor
                 if (rkey != null)
                 {
                     obj = rkey.GetValue(sKeyName);
+                    rkey.Close();
                     if (obj != null)
                         return obj;
                 }
@@ -124,6 +129,7 @@ namespace ThemeEditor
                 if (rkey != null)
                 {
                     obj = rkey.GetValue(sKeyName);
+                    rkey.Close();
                     if (obj != null)
                         return obj;
                 }
@@ -133,6 +139,7 @@ namespace ThemeEditor
                 if (rkey != null)
                 {
                     obj = rkey.GetValue(sKeyName);
+                    rkey.Close();
                     if (obj != null)
                         return obj;
                 }
@@ -213,6 +220,7 @@ namespace ThemeEditor
             if (rkey == null)
                 rkey = Registry.CurrentUser.CreateSubKey(sSubKey);
             rkey.SetValue(sKeyName, sValue);
+            rkey.Close();
         }
 
         public void SetValue(string sKeyName, int nValue)

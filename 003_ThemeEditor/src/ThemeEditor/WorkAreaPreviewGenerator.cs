@@ -90,6 +90,8 @@ namespace ThemeEditor
                 catch (System.Exception) { }
 
             }
+            // The mask is needed no further.
+            if (origMask != null) origMask.Dispose();
             // ReRender preview
 
             Transform saveTransform = workArea.LayoutTransform;

@@ -128,11 +128,12 @@ namespace ThemeEditor.Commands
                 TabItem tabToRepl = this.TabDynamic.Items.GetItemAt(this.IDestinationIndex) as TabItem;
 
                 this.Object.Remove(this.Tab);
-                // The destination index is looked up again by item after removal. For example,
-                // moving from 1 to 3 leaves the target tab at index 2, so the insert happens
-                // there.
-                this.IDestinationIndex = this.TabDynamic.Items.IndexOf(tabToRepl);
-                this.Object.Insert(this.IDestinationIndex, this.Tab);
+                // The target tab is looked up again by item after removal, and the tab goes in
+                // front of it when moving left and after it when moving right. For example,
+                // moving from 1 to 3 leaves the target tab at index 2, so the tab goes in at 3.
+                // The destination index itself is kept, so a redo moves the tab to the same place.
+                int targetIndex = this.TabDynamic.Items.IndexOf(tabToRepl);
+                this.Object.Insert(this.IDestinationIndex > this.ISourceIndex ? targetIndex + 1 : targetIndex, this.Tab);
                 // Layout is forced before selecting so the reinserted tab has a generated
                 // container when it becomes the selected item.
                 this.TabDynamic.UpdateLayout();

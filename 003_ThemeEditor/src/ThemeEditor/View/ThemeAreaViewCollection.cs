@@ -323,28 +323,28 @@ namespace ThemeEditor.View
                 return;
             }
            
-            index -= Theme.rectShape_areas.Count;
+            index -= Theme.model_areas.Count;
             if (index < (Theme.rectShape_areas.Count + 1) && item is ThemeDataModel.RectangleShape)
             {
                 Theme.rectShape_areas.Insert(index, (ThemeDataModel.RectangleShape)item);
                 OnItemAdded(origIndex);
                 return;
             }
-            index -= Theme.horizontal_lines.Count;
+            index -= Theme.rectShape_areas.Count;
             if (index < (Theme.horizontal_lines.Count + 1) && item is ThemeDataModel.HorizontalLineShape)
             {
                 Theme.horizontal_lines.Insert(index, (ThemeDataModel.HorizontalLineShape)item);
                 OnItemAdded(origIndex);
                 return;
             }
-            index -= Theme.vertical_lines.Count;
+            index -= Theme.horizontal_lines.Count;
             if (index < (Theme.vertical_lines.Count + 1) && item is ThemeDataModel.VerticalLineShape)
             {
                 Theme.vertical_lines.Insert(index, (ThemeDataModel.VerticalLineShape)item);
                 OnItemAdded(origIndex);
                 return;
             }
-            index -= Theme.imported_notes.Count;
+            index -= Theme.vertical_lines.Count;
             if (index < (Theme.imported_notes.Count + 1) && item is ThemeDataModel.ImportedNote)
             {
                 Theme.imported_notes.Insert(index, (ThemeDataModel.ImportedNote)item);
@@ -622,7 +622,8 @@ namespace ThemeEditor.View
                         throw new ArgumentOutOfRangeException("index");
                 }
             }
-            // Replaces in orderedAreas first, then in the typed segment the index falls in. Each
+            // Replaces in orderedAreas first where the index lies in it (the legacy layout leaves
+            // it empty), then in the typed segment the index falls in. Each
             // cast throws InvalidCastException when value's type does not match that segment, and
             // orderedAreas has already been changed by then.
             set
@@ -632,11 +633,13 @@ namespace ThemeEditor.View
                 //this collection - this is required to workaround a problem in the .NET library where
                 //the BindingListCollectionView will call Move routine then will call set with same
                 //parameters
-                Theme.orderedAreas[index] = value;
+                if (index < Theme.orderedAreas.Count)
+                    Theme.orderedAreas[index] = value;
                 
                 if (index < Composite.components.Count - 1)
                 {
-                    Composite.components[index] = value;
+                    // + 1 skips the background in slot 0.
+                    Composite.components[index + 1] = value;
                     OnItemSet(origIndex);
                     return;
                 }
