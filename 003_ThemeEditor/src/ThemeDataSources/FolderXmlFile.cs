@@ -87,9 +87,6 @@ namespace ThemeDataSources
             {
                XmlSerializer deserializer=new XmlSerializer(typeof(Theme));
                Theme thm=(Theme)deserializer.Deserialize(reader);
-
-               reader.Close();
-
                return thm;
             }
          }
@@ -130,8 +127,6 @@ namespace ThemeDataSources
             {
                XmlSerializer deserializer=new XmlSerializer(typeof(MasterTheme));
                masterThm=(MasterTheme)deserializer.Deserialize(reader);
-
-               reader.Close();
             }
             // Post-load processing runs only after a successful deserialization. Its IO or
             // InvalidOperation exceptions are mapped by the handlers below as well.
@@ -180,8 +175,6 @@ namespace ThemeDataSources
             {
                XmlSerializer deserializer=new XmlSerializer(typeof(Theme));
                deserializer.Serialize(writer, theme);
-
-               writer.Close();
             }
          }
          catch(sec.SecurityException e)
@@ -223,8 +216,6 @@ namespace ThemeDataSources
             {
                XmlSerializer deserializer=new XmlSerializer(typeof(MasterTheme));
                deserializer.Serialize(writer, masterThm);
-
-               writer.Close();
             }
          }
          catch(sec.SecurityException e)
@@ -280,7 +271,6 @@ namespace ThemeDataSources
                   str.Write(buff, 0, cnt);
                   size+=cnt;
                }
-               str.Close();
             }
          }
          catch(sec.SecurityException e)
