@@ -23,7 +23,7 @@ namespace WorkAreaControl
         /// With All, each Width or Height assignment recomputes the other side from AspectRatio;
         /// None and Corners leave the other side alone here.
         /// </summary>
-        public ResizeTypes MaintainAscpectRatio = ResizeTypes.None;
+        public ResizeTypes MaintainAspectRatio = ResizeTypes.None;
         /// <summary>
         /// Read as width to height; with (4,3), setting Width to 200 gives Height 150.
         /// </summary>
@@ -69,7 +69,7 @@ namespace WorkAreaControl
         }
 
         /// <summary>
-        /// Copies only the geometry; SizeConstraints, MaintainAscpectRatio and AspectRatio keep
+        /// Copies only the geometry; SizeConstraints, MaintainAspectRatio and AspectRatio keep
         /// their defaults. The Rect is taken whole, so an empty one stays empty.
         /// </summary>
         public ExtendedRectangle(Rect rect)
@@ -150,7 +150,7 @@ namespace WorkAreaControl
                     }
                 }
 
-                if (MaintainAscpectRatio == ResizeTypes.All)
+                if (MaintainAspectRatio == ResizeTypes.All)
                 {
                     // Uses the constrained height, so with All the width follows it and can break
                     // width limits.
@@ -256,7 +256,7 @@ namespace WorkAreaControl
                     }
                 }
 
-                if (MaintainAscpectRatio == ResizeTypes.All)
+                if (MaintainAspectRatio == ResizeTypes.All)
                 {
                     // Example: AspectRatio (2,1) and Width 120 gives Height 60.
                     rectangle.Height = Width / AspectRatio.Width * AspectRatio.Height;

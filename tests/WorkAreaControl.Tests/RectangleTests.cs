@@ -34,7 +34,7 @@ namespace WorkAreaControl.Tests
         [Fact]
         public void LockedAspectRatioDerivesTheOtherSide()
         {
-            var r = new ExtendedRectangle(0, 0, 10, 10) { MaintainAscpectRatio = ExtendedRectangle.ResizeTypes.All, AspectRatio = new Size(2, 1) };
+            var r = new ExtendedRectangle(0, 0, 10, 10) { MaintainAspectRatio = ExtendedRectangle.ResizeTypes.All, AspectRatio = new Size(2, 1) };
             r.Width = 120;
             Assert.Equal(60, r.Height);
             r.Height = 30;
