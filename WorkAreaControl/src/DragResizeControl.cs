@@ -96,8 +96,7 @@ namespace WorkAreaControl
         private static void OnAdornerTemplateChanged(DependencyObject obj, DependencyPropertyChangedEventArgs args)
         {
             DragResizeControl dc = (DragResizeControl)obj;
-            ControlTemplate ct = (ControlTemplate)args.NewValue;
-            dc.adorner.Template = ct;
+            dc.adorner.Template = (ControlTemplate)args.NewValue;
         }
 
         public bool IsHover

@@ -302,8 +302,7 @@ namespace WorkAreaControl
                 return false;
             }
 
-            var rect = (ExtendedRectangle)o;
-            return Equals(rect);
+            return Equals((ExtendedRectangle)o);
         }
 
         public bool Equals(ExtendedRectangle value)
@@ -341,11 +340,10 @@ namespace WorkAreaControl
         {
             // The object initializer replaces the empty Rect that the parameterless constructor
             // created with the intersection.
-            var rect = new ExtendedRectangle
+            return new ExtendedRectangle
             {
                 rectangle = Rect.Intersect(rect1.rectangle, rect2.rectangle)
             };
-            return rect;
         }
 
         public bool IntersectsWith(ExtendedRectangle rect)

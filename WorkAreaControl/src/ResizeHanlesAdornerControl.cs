@@ -62,8 +62,7 @@ namespace WorkAreaControl
 
         void c_MouseDown(object sender, MouseButtonEventArgs e)
         {
-            FrameworkElement FrameworkElement = (FrameworkElement)sender;
-            ResizeHandlesAdorner.Position p = Handles[FrameworkElement];
+            ResizeHandlesAdorner.Position p = Handles[(FrameworkElement)sender];
             rha.HandleMouseDownCallback(p, e);
             // Marked handled so the press does not bubble on and start a move of the item under
             // the handle.
