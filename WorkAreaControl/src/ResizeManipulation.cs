@@ -106,8 +106,8 @@ namespace WorkAreaControl
             {
                 // Picks the edge farther from the grab point as the anchor; on a tie the left edge
                 // is used.
-                double dist1 = System.Math.Abs(initialGrabPoint.X - r.Left);
-                if (System.Math.Abs(initialGrabPoint.X - r.Right) > dist1)
+                double leftDist = System.Math.Abs(initialGrabPoint.X - r.Left);
+                if (System.Math.Abs(initialGrabPoint.X - r.Right) > leftDist)
                 {
                     this.anchor.X = r.Right;
                 }
@@ -125,8 +125,8 @@ namespace WorkAreaControl
 
             if (allowedDirections == AllowedDirections.Both || allowedDirections == AllowedDirections.Vertical)
             {
-                double dist2 = System.Math.Abs(initialGrabPoint.Y - r.Top);
-                if (System.Math.Abs(initialGrabPoint.Y - r.Bottom) > dist2)
+                double topDist = System.Math.Abs(initialGrabPoint.Y - r.Top);
+                if (System.Math.Abs(initialGrabPoint.Y - r.Bottom) > topDist)
                 {
                     this.anchor.Y = r.Bottom;
                 }
