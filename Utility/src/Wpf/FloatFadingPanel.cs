@@ -58,13 +58,13 @@ namespace Utility.Wpf
         /// True while a pass is queued, so many UpdateOpacity calls before the dispatcher runs
         /// produce a single pass.
         /// </summary>
-        private bool opcaityUpdatePending = false;
+        private bool opacityUpdatePending = false;
 
         public void UpdateOpacity()
         {
-            if (!opcaityUpdatePending)
+            if (!opacityUpdatePending)
             {
-                opcaityUpdatePending = true;
+                opacityUpdatePending = true;
                 // Runs later at Render priority on the application dispatcher, so the pass happens
                 // before the next frame is drawn.
                 Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Render,
@@ -76,10 +76,10 @@ namespace Utility.Wpf
 
         private void UpdateOpacityBackground()
         {
-            if (opcaityUpdatePending)
+            if (opacityUpdatePending)
             {
                 // Cleared before the loop, so a call made during the pass queues another one.
-                opcaityUpdatePending = false;
+                opacityUpdatePending = false;
 
                 foreach (UIElement element in Children)
                 {
