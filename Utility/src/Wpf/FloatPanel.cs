@@ -84,14 +84,14 @@ namespace Utility.Wpf
 				GeometryCollection clipGeometry = new GeometryCollection();
 				foreach (UIElement avoidElement in AvoidInternal)
 				{
-					Point avoidEnd = avoidElement.TranslatePoint(new Point(0, 0), this);
+					Point avoidStart = avoidElement.TranslatePoint(new Point(0, 0), this);
 					// Growing the avoided rectangle left and up by the child's size gives the
 					// top-left positions where the child would overlap it. Example: avoid at
 					// (100,50) size 40x20 with a 30x10 child forbids (70,40) to (140,70).
-					avoidEnd.X = avoidEnd.X - element.DesiredSize.Width;
-					avoidEnd.Y = avoidEnd.Y - element.DesiredSize.Height;
-					Point avoidStart = avoidElement.TranslatePoint(new Point(avoidElement.DesiredSize.Width, avoidElement.DesiredSize.Height), this);
-					RectangleGeometry r = new RectangleGeometry(new Rect(avoidEnd, avoidStart));
+					avoidStart.X = avoidStart.X - element.DesiredSize.Width;
+					avoidStart.Y = avoidStart.Y - element.DesiredSize.Height;
+					Point avoidEnd = avoidElement.TranslatePoint(new Point(avoidElement.DesiredSize.Width, avoidElement.DesiredSize.Height), this);
+					RectangleGeometry r = new RectangleGeometry(new Rect(avoidStart, avoidEnd));
 					clipGeometry.Add(r);
 				}
 
