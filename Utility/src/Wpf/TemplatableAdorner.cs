@@ -157,11 +157,11 @@ namespace Utility.Wpf
 				// Constrain requires the visual parent to be an AdornerLayer; the layer adds the
 				// adorner only visually, so it is no logical parent. The content is re-measured,
 				// capped to the layer's size.
-				AdornerLayer adorner = (AdornerLayer)VisualParent;
-				if (Content.DesiredSize.Width > adorner.ActualWidth)
-					constraint.Width = adorner.ActualWidth;
-				if (Content.DesiredSize.Height > adorner.ActualHeight)
-					constraint.Height = adorner.ActualHeight;
+				AdornerLayer layer = (AdornerLayer)VisualParent;
+				if (Content.DesiredSize.Width > layer.ActualWidth)
+					constraint.Width = layer.ActualWidth;
+				if (Content.DesiredSize.Height > layer.ActualHeight)
+					constraint.Height = layer.ActualHeight;
 				Content.Measure(constraint);
 			}
 
@@ -171,11 +171,11 @@ namespace Utility.Wpf
 
 		protected Rect GetBounds()
 		{
-			AdornerLayer adorner = (AdornerLayer)VisualParent;
+			AdornerLayer layer = (AdornerLayer)VisualParent;
 			// The layer's origin in the adorned element's coordinates, the space the adorner is
 			// arranged in.
-			Point topleft = adorner.TranslatePoint(new Point(0, 0), AdornedElement);
-			Size size = new Size(adorner.ActualWidth, adorner.ActualHeight);
+			Point topleft = layer.TranslatePoint(new Point(0, 0), AdornedElement);
+			Size size = new Size(layer.ActualWidth, layer.ActualHeight);
 			return new Rect(topleft, size);
 
 		}
