@@ -28,8 +28,7 @@ namespace Utility.Undo
 		public virtual void DoMultiple(IList<ICommand> commands)
 		{
 			// the list is copied so later changes by the caller do not affect undo
-			MultiCommand command = new MultiCommand(new List<ICommand>(commands));
-			Do(command);
+			Do(new MultiCommand(new List<ICommand>(commands)));
 		}
 
 		public virtual ICommand Undo()

@@ -91,8 +91,7 @@ namespace Utility.Wpf
 					avoidStart.X = avoidStart.X - element.DesiredSize.Width;
 					avoidStart.Y = avoidStart.Y - element.DesiredSize.Height;
 					Point avoidEnd = avoidElement.TranslatePoint(new Point(avoidElement.DesiredSize.Width, avoidElement.DesiredSize.Height), this);
-					RectangleGeometry r = new RectangleGeometry(new Rect(avoidStart, avoidEnd));
-					clipGeometry.Add(r);
+					clipGeometry.Add(new RectangleGeometry(new Rect(avoidStart, avoidEnd)));
 				}
 
 

@@ -30,8 +30,7 @@ namespace Utility.Wpf
 			protected override void OnGotFocus(RoutedEventArgs e)
 			{
 				base.OnGotFocus(e);
-				DependencyObject c = VisualTreeHelper.GetChild(this, 0);
-				((UIElement)c).Focus();
+				((UIElement)VisualTreeHelper.GetChild(this, 0)).Focus();
 			}
 		}
 
@@ -175,8 +174,7 @@ namespace Utility.Wpf
 			// The layer's origin in the adorned element's coordinates, the space the adorner is
 			// arranged in.
 			Point topleft = layer.TranslatePoint(new Point(0, 0), AdornedElement);
-			Size size = new Size(layer.ActualWidth, layer.ActualHeight);
-			return new Rect(topleft, size);
+			return new Rect(topleft, new Size(layer.ActualWidth, layer.ActualHeight));
 
 		}
 
