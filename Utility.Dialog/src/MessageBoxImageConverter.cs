@@ -10,9 +10,9 @@ namespace Utility.Dialog
 {
     public class MessageBoxImageConverter : IValueConverter
     {
-		public static Icon GetIcon(MessageBoxImage messabeBoxImage)
+		public static Icon GetIcon(MessageBoxImage messageBoxImage)
 		{
-			switch(messabeBoxImage)
+			switch(messageBoxImage)
 			{
 			case MessageBoxImage.Error: return SystemIcons.Error;
 			case MessageBoxImage.Question: return SystemIcons.Question;
