@@ -55,35 +55,35 @@ namespace ixviNix
 
         private bool InitLang()
         {
-            String ll = "en-US";
+            String cul_string = "en-US";
             _current_lang = "english";
 
-            string ci = CultureInfo.CurrentCulture.ThreeLetterISOLanguageName;
-            switch( ci )
+            string lang = CultureInfo.CurrentCulture.ThreeLetterISOLanguageName;
+            switch( lang )
                 {
-                case "jpn": _current_lang = "japanese"; ll = "ja-JP"; break;
-                case "fra": _current_lang = "french"; ll = "fr-FR"; break;
-                case "pol": _current_lang = "polish"; ll = "pl-PL"; break;
-                case "ces": _current_lang = "czech"; ll = "cs-CZ"; break;
-                case "deu": _current_lang = "german"; ll = "de-DE"; break;
-                case "spa": _current_lang = "spanish"; ll = "es-ES"; break;
-                case "ita": _current_lang = "italian"; ll = "it-IT"; break;
-                case "rus": _current_lang = "russian"; ll = "ru-RU"; break;
+                case "jpn": _current_lang = "japanese"; cul_string = "ja-JP"; break;
+                case "fra": _current_lang = "french"; cul_string = "fr-FR"; break;
+                case "pol": _current_lang = "polish"; cul_string = "pl-PL"; break;
+                case "ces": _current_lang = "czech"; cul_string = "cs-CZ"; break;
+                case "deu": _current_lang = "german"; cul_string = "de-DE"; break;
+                case "spa": _current_lang = "spanish"; cul_string = "es-ES"; break;
+                case "ita": _current_lang = "italian"; cul_string = "it-IT"; break;
+                case "rus": _current_lang = "russian"; cul_string = "ru-RU"; break;
                 // A Chinese culture whose Windows name is neither CHS nor CHT keeps the english
                 // defaults set above.
                 case "zho":
                 string winLang = System.Globalization.CultureInfo.CurrentCulture.ThreeLetterWindowsLanguageName;
-                if (winLang == "CHS") { _current_lang = "chinese-simplified"; ll = "zh-CN"; }
-                else if (winLang == "CHT") { _current_lang = "chinese"; ll = "zh-TW"; }
+                if (winLang == "CHS") { _current_lang = "chinese-simplified"; cul_string = "zh-CN"; }
+                else if (winLang == "CHT") { _current_lang = "chinese"; cul_string = "zh-TW"; }
                 break;
-            case "kor": _current_lang = "korean"; ll = "ko-KR"; break;
-            case "por": _current_lang = "portuguese-brazilian"; ll = "pt-BR"; break;
-            case "tur": _current_lang = "turkish"; ll = "tr-TR"; break;
+            case "kor": _current_lang = "korean"; cul_string = "ko-KR"; break;
+            case "por": _current_lang = "portuguese-brazilian"; cul_string = "pt-BR"; break;
+            case "tur": _current_lang = "turkish"; cul_string = "tr-TR"; break;
         }
 
             // Languages not listed in the switch keep en-US for both the formatting and the UI
             // culture.
-            Thread.CurrentThread.CurrentCulture = new CultureInfo(ll);
+            Thread.CurrentThread.CurrentCulture = new CultureInfo(cul_string);
             Thread.CurrentThread.CurrentUICulture = Thread.CurrentThread.CurrentCulture;
             try
             {
@@ -182,21 +182,21 @@ namespace ixviNix
 
         private void VisibilityOfTxtPwd_OKandCancelURI()
         {
-            Uri temp = null;
+            Uri iconUri = null;
             // Equals is an ordinal, case-sensitive comparison, so "Abc" against "abc", or "a "
             // against "a", shows the cancel icon.
-            if (!TxtPassword.Password.Equals(TxtConfirmPassword.Password)) { temp = CancelUri; }
-            else {temp = OkUri;}
-            imageOpenConfirmPwd.Source = new BitmapImage(temp);
+            if (!TxtPassword.Password.Equals(TxtConfirmPassword.Password)) { iconUri = CancelUri; }
+            else {iconUri = OkUri;}
+            imageOpenConfirmPwd.Source = new BitmapImage(iconUri);
             imageOpenConfirmPwd.Visibility = Visibility.Visible;
         }
 
         private void VisibilityOfMasterPwd_OKandCancelURI()
         {
-            Uri temp = null;
-            if (!TxtMasterPassword.Password.Equals(TxtMasterConfirmPassword.Password)) { temp = CancelUri; }
-            else { temp = OkUri; }
-            imageMasterConfirmPwd.Source = new BitmapImage(temp);
+            Uri iconUri = null;
+            if (!TxtMasterPassword.Password.Equals(TxtMasterConfirmPassword.Password)) { iconUri = CancelUri; }
+            else { iconUri = OkUri; }
+            imageMasterConfirmPwd.Source = new BitmapImage(iconUri);
             imageMasterConfirmPwd.Visibility = Visibility.Visible;
         }
 
