@@ -222,11 +222,11 @@ namespace ixviNix
         /// </summary>
         public string GetResourceString(String eString)
         {
-            String F = "";
+            String result = "";
 
             try
             {
-                F = this.FindResource(eString).ToString();
+                result = this.FindResource(eString).ToString();
             }
             catch (System.Windows.ResourceReferenceKeyNotFoundException res)
             {
@@ -237,7 +237,7 @@ namespace ixviNix
                 
             }
 
-            return F;
+            return result;
         }
         private void DataGridCustom_SizeChanged(object sender, SizeChangedEventArgs e)
         {
