@@ -95,7 +95,7 @@ namespace ixviNix
             }
             catch (Exception e)
             {
-                String s = e.ToString();
+                e.ToString();
                 return false;     // fall back to english strings
             }
             return true;
