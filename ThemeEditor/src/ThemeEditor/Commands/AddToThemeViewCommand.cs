@@ -58,9 +58,9 @@ namespace ThemeEditor.Commands
                 // Pasted groups are registered only when a list was passed in. Undo removes the
                 // same group objects.
                 ThemeEditor.View.ThemeAreaViewCollection aView = this.Object as ThemeEditor.View.ThemeAreaViewCollection;
-                foreach (Group gpbj in m_lstGroups)
+                foreach (Group group in m_lstGroups)
                 {
-                    aView.Theme.groupObjects.Add(gpbj);
+                    aView.Theme.groupObjects.Add(group);
                 }
             }
         }

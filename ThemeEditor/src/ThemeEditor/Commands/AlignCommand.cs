@@ -346,7 +346,7 @@ namespace ThemeEditor.Commands
         public void AlignCenter()
         {
             double leftmost = 0;
-            double rightost = 0;
+            double rightmost = 0;
             double maxAlign = 0;
             this.Offset = new double[this.Areas.Count()];
             int i = 0;
@@ -358,7 +358,7 @@ namespace ThemeEditor.Commands
                 if (i == 0)
                 {
                     leftmost = relArea.left;
-                    rightost = relArea.right;
+                    rightmost = relArea.right;
                 }
                 else
                 {
@@ -367,9 +367,9 @@ namespace ThemeEditor.Commands
                         leftmost = relArea.left;
                     }
 
-                    if (relArea.right > rightost)
+                    if (relArea.right > rightmost)
                     {
-                        rightost = relArea.right;
+                        rightmost = relArea.right;
                     }
                 }
 
@@ -378,7 +378,7 @@ namespace ThemeEditor.Commands
 
             // The target is the midpoint of the combined horizontal extent. For example, left 0
             // and right 100 give 50.
-            maxAlign = leftmost + ((rightost - leftmost) / 2);
+            maxAlign = leftmost + ((rightmost - leftmost) / 2);
             i = 0;
 
             foreach (Area relArea in this.Areas)

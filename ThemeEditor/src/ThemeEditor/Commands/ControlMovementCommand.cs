@@ -36,13 +36,13 @@ namespace ThemeEditor.Commands
         /// <summary>
         /// Initializes a new instance of the ControlMovementCommand class
         /// </summary>
-        /// <param name="arrayAres">Area collection</param>
+        /// <param name="arrayAreas">Area collection</param>
         /// <param name="moveDirType">move direction type</param>
         /// <param name="themepaperheight">theme paper height</param>
         /// <param name="themepaperwidth">theme paper width</param>
-        public ControlMovementCommand(Area[] arrayAres, MoveDirType moveDirType, double themepaperheight, double themepaperwidth)
+        public ControlMovementCommand(Area[] arrayAreas, MoveDirType moveDirType, double themepaperheight, double themepaperwidth)
         {
-            this.Areas = arrayAres;
+            this.Areas = arrayAreas;
             this.SideOfMovement = moveDirType;
             this.ThemePaperHeight = themepaperheight;
             this.ThemePaperWidth = themepaperwidth;

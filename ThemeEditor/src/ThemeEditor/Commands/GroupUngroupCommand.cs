@@ -284,9 +284,9 @@ namespace ThemeEditor.Commands
                             }
                         }
 
-                        foreach (Group group2 in this.groupsToBeRemoved)
+                        foreach (Group group in this.groupsToBeRemoved)
                         {
-                            this.InTheme.groupObjects.Add(group2);
+                            this.InTheme.groupObjects.Add(group);
                         }
                     }
 
