@@ -121,8 +121,7 @@ namespace ThemeEditor.Commands
             {
                 // The first tab is selected before the move so the tab being moved is not the
                 // selected item while it is taken out of the collection.
-                TabItem tbGlobal = this.TabDynamic.Items.GetItemAt(0) as TabItem;
-                this.TabDynamic.SelectedItem = tbGlobal;
+                this.TabDynamic.SelectedItem = this.TabDynamic.Items.GetItemAt(0) as TabItem;
                 // The tab currently at the destination is captured before removal, because
                 // removing the moved tab shifts later indexes by one.
                 TabItem tabToRepl = this.TabDynamic.Items.GetItemAt(this.IDestinationIndex) as TabItem;
@@ -161,8 +160,7 @@ namespace ThemeEditor.Commands
         {
             // The first tab is selected before removal so the selection never points at a tab that
             // has left the collection.
-            TabItem tbCloseSelected = this.TabDynamic.Items.GetItemAt(0) as TabItem;
-            this.TabDynamic.SelectedItem = tbCloseSelected;
+            this.TabDynamic.SelectedItem = this.TabDynamic.Items.GetItemAt(0) as TabItem;
             this.Object.Remove(this.Tab);
             if (this.m_reposition)
             {

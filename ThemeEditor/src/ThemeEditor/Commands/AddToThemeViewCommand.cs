@@ -43,7 +43,7 @@ namespace ThemeEditor.Commands
         {
             // The selection is cleared before items are added, so afterwards only the pasted items
             // are selected.
-            ListBox workArea = this.WorkArea as ListBox;
+            ListBox workArea = this.WorkArea;
             workArea.SelectedItems.Clear();
 
             base.DoCommand();

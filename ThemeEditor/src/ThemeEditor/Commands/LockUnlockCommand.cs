@@ -77,11 +77,10 @@ namespace ThemeEditor.Commands
                 // Each area is restored to the lock state it had before the command was built.
                 this.mapAreaOldLockStatus.TryGetValue(area, out val);
                 area.IsLocked = val;
-                object item = area;
 
                 // Items without a generated container, for example ones scrolled out of view, keep
                 // their control state.
-                DragResizeControl control = (DragResizeControl)this.ActiveworkArea.ItemContainerGenerator.ContainerFromItem(item);
+                DragResizeControl control = (DragResizeControl)this.ActiveworkArea.ItemContainerGenerator.ContainerFromItem(area);
                 if (null != control)
                 {
                     control.IsLocked = area.IsLocked;
@@ -89,7 +88,7 @@ namespace ThemeEditor.Commands
             }
 
             // After undo the affected areas are selected again.
-            ListBox workArea = this.ActiveworkArea as ListBox;
+            ListBox workArea = this.ActiveworkArea;
             workArea.SelectedItems.Clear();
             foreach (Area area in this.mapAreaOldLockStatus.Keys)
             {
