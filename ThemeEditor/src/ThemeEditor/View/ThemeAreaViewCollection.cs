@@ -136,16 +136,16 @@ namespace ThemeEditor.View
 
                     // The clone must be taken before Composite is replaced, because the
                     // replacement drops the old image from the theme.
-                    ThemeDataModel.Image multi = (ThemeDataModel.Image)Composite.Clone();                    
-                    multi.name = null;
-                    multi.left = 0;
-                    multi.right = newpaperWidth;
-                    multi.bottom = 0;
-                    multi.top = newpaperHeight;
+                    ThemeDataModel.Image background = (ThemeDataModel.Image)Composite.Clone();                    
+                    background.name = null;
+                    background.left = 0;
+                    background.right = newpaperWidth;
+                    background.bottom = 0;
+                    background.top = newpaperHeight;
                     // The new composite is stored first, then gets the clone as slot 0, so later
                     // index math that skips slot 0 stays correct.
                     Composite = CreateComposite();
-                    Composite.components.Add(multi);
+                    Composite.components.Add(background);
                 }
             }
         }
@@ -952,9 +952,9 @@ namespace ThemeEditor.View
             // In ordered mode the typed lists are not read at all.
             if (Theme.orderedAreas.Count != 0)
             {
-                foreach (Area lalpha in Theme.orderedAreas)
+                foreach (Area area in Theme.orderedAreas)
                 {
-                    list.Add(lalpha);
+                    list.Add(area);
                 }
                 if (Theme.thumbnail_area != null)
                 {
@@ -997,25 +997,25 @@ namespace ThemeEditor.View
                 {
                     list.Add(table);
                 }
-                foreach (ThemeDataModel.ModelArea table in Theme.model_areas)
+                foreach (ThemeDataModel.ModelArea modelArea in Theme.model_areas)
                 {
-                    list.Add(table);
+                    list.Add(modelArea);
                 }
-                foreach (ThemeDataModel.RectangleShape table in Theme.rectShape_areas)
+                foreach (ThemeDataModel.RectangleShape rectangle in Theme.rectShape_areas)
                 {
-                    list.Add(table);
+                    list.Add(rectangle);
                 }
-                foreach (ThemeDataModel.HorizontalLineShape table in Theme.horizontal_lines)
+                foreach (ThemeDataModel.HorizontalLineShape line in Theme.horizontal_lines)
                 {
-                    list.Add(table);
+                    list.Add(line);
                 }
-                foreach (ThemeDataModel.VerticalLineShape table in Theme.vertical_lines)
+                foreach (ThemeDataModel.VerticalLineShape line in Theme.vertical_lines)
                 {
-                    list.Add(table);
+                    list.Add(line);
                 }
-                foreach (ThemeDataModel.ImportedNote table in Theme.imported_notes)
+                foreach (ThemeDataModel.ImportedNote note in Theme.imported_notes)
                 {
-                    list.Add(table);
+                    list.Add(note);
                 }
                 // Unlike Count, null trailing areas are left out here.
                 if (Theme.thumbnail_area != null)
@@ -1369,7 +1369,7 @@ namespace ThemeEditor.View
         {
             int newIndex = 0;
             int origIndex = -1;
-            int lastIndexOrignal = -1; //track the orignal index at which send back was done last time..
+            int lastIndexOriginal = -1; //track the orignal index at which send back was done last time..
 
             bool fItemsMoved = false;
 
@@ -1390,7 +1390,7 @@ namespace ThemeEditor.View
                 {
                     if (!fItemsMoved)
                     {
-                        lastIndexOrignal = origIndex;
+                        lastIndexOriginal = origIndex;
                     }
                     Theme.orderedAreas.Remove(key);
                     Theme.orderedAreas.Insert(origIndex, key);
@@ -1400,9 +1400,9 @@ namespace ThemeEditor.View
                 }                
             }
             //update Orders
-            if (fItemsMoved && lastIndexOrignal != -1)
+            if (fItemsMoved && lastIndexOriginal != -1)
             {
-                for (int i = 0; i <= lastIndexOrignal; ++i)
+                for (int i = 0; i <= lastIndexOriginal; ++i)
                 {
                     Theme.orderedAreas[i].Order = i;
                 }
