@@ -36,13 +36,13 @@ namespace ThemeEditor
         /// <param name="bigImagesize"></param>
         public void GeneratePreview(Theme theme, IDataSource dataSource, Stream stream, bool bigImagesize)
         {
-            double ppi = 96;
-            // theCode is the output width in pixels. Landscape keeps the width at 1020 or 200 and
+            double ppi = Utility.Wpf.Wpf.Dpi;
+            // desiredWidth is the output width in pixels. Landscape keeps the width at 1020 or 200 and
             // scales height and dpi with it. For example, width 960, height 540, small gives 200 x
             // 112.5 pixels (rounded to 112) at 20 dpi.
-            double theCode = bigImagesize ? iBigImageSize : iSmallImageSize;
-            double desiredHeight = workArea.Height * theCode / workArea.Width;
-            double desiredPpi = ppi * theCode / workArea.Width;
+            double desiredWidth = bigImagesize ? iBigImageSize : iSmallImageSize;
+            double desiredHeight = workArea.Height * desiredWidth / workArea.Width;
+            double desiredPpi = ppi * desiredWidth / workArea.Width;
             bool rotate = false;
             Bitmap origMask = null;
             FolderXmlFile dir = dataSource as FolderXmlFile;
@@ -63,7 +63,7 @@ namespace ThemeEditor
             if (workArea.Height > workArea.Width) // Portrait
             {
                 desiredHeight = bigImagesize ? iBigImageSize : iSmallImageSize;
-                theCode = workArea.Width * desiredHeight / workArea.Height;
+                desiredWidth = workArea.Width * desiredHeight / workArea.Height;
                 desiredPpi = ppi * desiredHeight / workArea.Height;
                 if(origMask != null && origMask.Width > origMask.Height)// Landscape
                 {
@@ -102,7 +102,7 @@ namespace ThemeEditor
             workArea.SelectedItems.Clear();
 
             RenderTargetBitmap bitmap = new RenderTargetBitmap(
-                System.Convert.ToInt32(theCode),
+                System.Convert.ToInt32(desiredWidth),
                 System.Convert.ToInt32(desiredHeight),
                 desiredPpi,
                 desiredPpi,
