@@ -113,7 +113,7 @@ namespace ThemeEditor
                 {
                     // GetActiveObject throws when no such object is registered; the empty catch
                     // leaves iSwApp null so the check below ends startup.
-                    iSwApp = (ISldWorks)Marshal.GetActiveObject("SldWorks.Application." + 34.ToString());
+                    iSwApp = (ISldWorks)Marshal.GetActiveObject("SldWorks.Application." + SwVersion.SolidWorksMajorVersionNumber.ToString());
                 }
                 catch (Exception)
                 {
