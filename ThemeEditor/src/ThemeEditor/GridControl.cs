@@ -161,20 +161,20 @@ namespace ThemeEditor
         {
             // Draw border lines for each cells
             GenericTableArea currentArea = DataContext as GenericTableArea;
-            double tableArea = currentArea.GetTableDiagonalLengthInDUI();
-            double rectArea = Math.Sqrt(ActualHeight * ActualHeight + ActualWidth * ActualWidth);
+            double tableDiagonal = currentArea.GetTableDiagonalLengthInDUI();
+            double renderedDiagonal = Math.Sqrt(ActualHeight * ActualHeight + ActualWidth * ActualWidth);
             double changeFontRatio = 0;
             // The ratio of the rendered diagonal to the table's own diagonal. For example, 300 x
             // 400 gives 500, and a table diagonal of 250 gives a ratio of 2, which doubles every
             // font.
-            changeFontRatio = (rectArea / (double)tableArea); 
+            changeFontRatio = (renderedDiagonal / tableDiagonal); 
 
             // The loops draw only top and left cell edges; the closing rectangle supplies the
             // right and bottom edges.
             if (ShowCustomGridLines)
             {
-                int row_cnt = currentArea.ColCount;
-                int col_cnt = currentArea.RowCount;
+                int col_cnt = currentArea.ColCount;
+                int row_cnt = currentArea.RowCount;
                 int i = 0;
                 int j = 0;
 
@@ -193,8 +193,7 @@ namespace ThemeEditor
                         first_ele = col.Offset;
                         if (j < ColumnDefinitions.Count - 1)
                         {
-                            int temp = j + 1;
-                            second_ele = ColumnDefinitions[temp].Offset;
+                            second_ele = ColumnDefinitions[j + 1].Offset;
                         }
                         else
                         {
@@ -267,8 +266,7 @@ namespace ThemeEditor
 
                         if (i < RowDefinitions.Count - 1)
                         {
-                            int temp = i + 1;
-                            second_ele = RowDefinitions[temp].Offset;
+                            second_ele = RowDefinitions[i + 1].Offset;
                         }
                         else
                         {
@@ -321,25 +319,25 @@ namespace ThemeEditor
                 dc.DrawRectangle(Brushes.Transparent, new Pen(GridLineBrush, GridLineThickness), new Rect(0, 0, ActualWidth, ActualHeight));
             }
 
-            int row_idx = 0;
-            // The outer loop walks columns and the inner loop walks rows, so col_idx holds the row
-            // index and the call still gets (row, column).
+            int col_idx = 0;
+            // The outer loop walks columns and the inner loop walks rows, and the call gets
+            // (row, column).
             foreach (ColumnDefinition col in ColumnDefinitions)
             {
-                int col_idx = 0;
+                int row_idx = 0;
                 foreach (RowDefinition row in RowDefinitions)
                 {
-                    GridNode node = currentArea.getNodeByRowCol(col_idx, row_idx);
+                    GridNode node = currentArea.getNodeByRowCol(row_idx, col_idx);
 
                     if (node != null)
                     {
-                        double new_font = node.InitialFontSize * (double)changeFontRatio;
+                        double new_font = node.InitialFontSize * changeFontRatio;
                         // FontSize is stored as text, e.g. 10 x 2 becomes "20".
                         node.FontSize = new_font.ToString();
                     }
-                    col_idx++;
+                    row_idx++;
                 }
-                row_idx++;
+                col_idx++;
             }
 
             base.OnRender(dc);
@@ -357,13 +355,13 @@ namespace ThemeEditor
             int i = 0;
             foreach (ColumnDefinition col in ColumnDefinitions)
             {
-                currentArea.AllColWidth[i] = (double)col.Width.Value / TO_DUI_SCALE;
+                currentArea.AllColWidth[i] = col.Width.Value / TO_DUI_SCALE;
                 ++i;
             }
             i = 0;
             foreach (RowDefinition row in RowDefinitions)
             {
-                currentArea.AllRowHeight[i] = (double)row.Height.Value / TO_DUI_SCALE;
+                currentArea.AllRowHeight[i] = row.Height.Value / TO_DUI_SCALE;
                 ++i;
             }
         }
