@@ -47,10 +47,10 @@ namespace ThemeEditor
             if (!found)
                 return double.NaN;
 
-            int lineHeight;
-            // A size that is not a whole number leaves lineHeight at 0, which gives a zero line
+            int fontSize;
+            // A size that is not a whole number leaves fontSize at 0, which gives a zero line
             // height.
-            int.TryParse(size, out lineHeight);
+            int.TryParse(size, out fontSize);
 
             int emHeight;
             int lineSpaceHeight;
@@ -62,15 +62,15 @@ namespace ThemeEditor
 
             // This uses integer arithmetic, so the point value is truncated. For example, size 36
             // with line spacing 2400 and em height 2048 gives 42, not 42.19.
-            double ratio = lineHeight * lineSpaceHeight / emHeight;
-            string lineHeightAsPointSize = ratio.ToString() + "pt";
+            double lineHeight = fontSize * lineSpaceHeight / emHeight;
+            string lineHeightAsPointSize = lineHeight.ToString() + "pt";
             // Converts points to device independent units at 96/72 per point, so 42pt becomes 56.
             // Scaling by .85 then gives 47.6.
-            ratio = (double)converter.ConvertFrom(lineHeightAsPointSize);
+            lineHeight = (double)converter.ConvertFrom(lineHeightAsPointSize);
 
-            ratio *= fontScaling;
+            lineHeight *= fontScaling;
 
-            return ratio;
+            return lineHeight;
         }
 
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
