@@ -93,12 +93,12 @@ namespace ThemeEditor
             // file instead. A null image, or one with neither, gives no name.
             BitmapImage bitmap = source as BitmapImage;
             if (bitmap == null) return null;
-            string image = bitmap.UriSource != null ? bitmap.UriSource.LocalPath : (bitmap.StreamSource as System.IO.FileStream)?.Name;
-            if (image == null) return null;
-            string itemName = dataSource.ItemName(image);
+            string fileName = bitmap.UriSource != null ? bitmap.UriSource.LocalPath : (bitmap.StreamSource as System.IO.FileStream)?.Name;
+            if (fileName == null) return null;
+            string itemName = dataSource.ItemName(fileName);
             if (itemName != null)
                 return itemName;
-            return image; // This won't work, but is better than nothing.
+            return fileName; // This won't work, but is better than nothing.
         }
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
@@ -106,8 +106,7 @@ namespace ThemeEditor
             try
             {
                 // A non-string value becomes a null file name and therefore a null image.
-                string fileName = value as string;
-                return Convert(fileName);
+                return Convert(value as string);
             }
             catch (System.InvalidOperationException)
             {
@@ -117,9 +116,7 @@ namespace ThemeEditor
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            ImageSource image = value as ImageSource;
-
-            return ConvertBack(image);
+            return ConvertBack(value as ImageSource);
         }
     }
 }
