@@ -19,7 +19,7 @@ namespace ThemeEditor
 
             // The rule runs once the header is updated (ValidationStep UpdatedValue), when value is
             // the binding expression: the new name is the header.
-            string newTextBox = tabItem.Header as string;
+            string newName = tabItem.Header as string;
 
             //Remove the current selected tab item from the duplicate check
             foreach (TabItem tab in mainWindow.tabDynamic.Items)
@@ -27,10 +27,8 @@ namespace ThemeEditor
                 // The selected tab and the Addition tab never count as duplicates.
                 if (tab != tabItem && tab != mainWindow.Addition)
                 {
-                    string textBox = tabItem.Header.ToString();
-
                     // Names that differ only in case count as the same page.
-                    if (tab.Header.ToString().Equals(textBox, System.StringComparison.InvariantCultureIgnoreCase))
+                    if (tab.Header.ToString().Equals(tabItem.Header.ToString(), System.StringComparison.InvariantCultureIgnoreCase))
                     {
                         found = true;
                         break;
@@ -48,7 +46,7 @@ namespace ThemeEditor
             }
 
             //Error for Empty name
-            if (string.IsNullOrWhiteSpace(newTextBox))
+            if (string.IsNullOrWhiteSpace(newName))
             {
                 tabItem.Header = mainWindow.ThemeView.Areas.Theme.PageHeaderName;
                 return new ValidationResult(false, appInstance.GetResourceString("EmptyPageNameError"));
