@@ -293,14 +293,12 @@ namespace ThemeEditor
 
         private void PaperWidth_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
-            string text = e.Text;
-            e.Handled = !IsTextAllowed(text);
+            e.Handled = !IsTextAllowed(e.Text);
         }
 
         private void PaperHeight_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
-            string text = e.Text;
-            e.Handled = !IsTextAllowed(text);
+            e.Handled = !IsTextAllowed(e.Text);
         }
 
         /// <summary>
@@ -312,7 +310,7 @@ namespace ThemeEditor
             if (PageWidth > PageHeight) //Switch portrait to landscape
             {
                 float tmp = PageWidth;
-                PageWidth = (float) PageHeight;
+                PageWidth = PageHeight;
                 PageHeight = tmp;
 
                 bool p = (PaperOrientation == "Portrait");
