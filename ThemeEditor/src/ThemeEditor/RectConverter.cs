@@ -116,8 +116,7 @@ namespace ThemeEditor
             double bottom = containerHeight - DiuToThemeHeight(rect.Bottom);
             double left = DiuToThemeWidth(rect.Left);
 
-            double[] result = { top, right, bottom, left };
-            return result;
+            return new double[] { top, right, bottom, left };
         }
 
         /// <summary>
