@@ -70,7 +70,7 @@ namespace ThemeEditor
         private Object GetVersionKey(string sKeyName, bool bReadOnly)
         {
             RegistryKey rkey = null;
-            Object obj = null;
+            Object value = null;
             string sSubKey = @"software\" + _appname + @"\" + _version + @"\" + _subkey;
             try
             {
@@ -78,19 +78,19 @@ namespace ThemeEditor
                 rkey = Registry.CurrentUser.OpenSubKey(sSubKey, !bReadOnly);
                 if (rkey != null)
                 {
-                    obj = rkey.GetValue(sKeyName);
+                    value = rkey.GetValue(sKeyName);
                     rkey.Close();
-                    if (obj != null)
-                        return obj;
+                    if (value != null)
+                        return value;
                 }
 
                 rkey = Registry.LocalMachine.OpenSubKey(sSubKey, !bReadOnly);
                 if (rkey != null)
                 {
-                    obj = rkey.GetValue(sKeyName);
+                    value = rkey.GetValue(sKeyName);
                     rkey.Close();
-                    if (obj != null)
-                        return obj;
+                    if (value != null)
+                        return value;
                 }
 
                 // Older versions are looked up under the current user only.
@@ -98,50 +98,50 @@ namespace ThemeEditor
                 rkey = Registry.CurrentUser.OpenSubKey(sSubKey, !bReadOnly);
                 if (rkey != null)
                 {
-                    obj = rkey.GetValue(sKeyName);
+                    value = rkey.GetValue(sKeyName);
                     rkey.Close();
-                    if (obj != null)
-                        return obj;
+                    if (value != null)
+                        return value;
                 }
 
                 sSubKey = @"software\" + _appname + @"\solidworks 2008\" + _subkey;
                 rkey = Registry.CurrentUser.OpenSubKey(sSubKey, !bReadOnly);
                 if (rkey != null)
                 {
-                    obj = rkey.GetValue(sKeyName);
+                    value = rkey.GetValue(sKeyName);
                     rkey.Close();
-                    if (obj != null)
-                        return obj;
+                    if (value != null)
+                        return value;
                 }
 
                 sSubKey = @"software\" + _appname + @"\solidworks 2007\" + _subkey;
                 rkey = Registry.CurrentUser.OpenSubKey(sSubKey, !bReadOnly);
                 if (rkey != null)
                 {
-                    obj = rkey.GetValue(sKeyName);
+                    value = rkey.GetValue(sKeyName);
                     rkey.Close();
-                    if (obj != null)
-                        return obj;
+                    if (value != null)
+                        return value;
                 }
 
                 sSubKey = @"software\" + _appname + @"\solidworks 2006\" + _subkey;
                 rkey = Registry.CurrentUser.OpenSubKey(sSubKey, !bReadOnly);
                 if (rkey != null)
                 {
-                    obj = rkey.GetValue(sKeyName);
+                    value = rkey.GetValue(sKeyName);
                     rkey.Close();
-                    if (obj != null)
-                        return obj;
+                    if (value != null)
+                        return value;
                 }
 
                 sSubKey = @"software\" + _appname + @"\solidworks 2005\" + _subkey;
                 rkey = Registry.CurrentUser.OpenSubKey(sSubKey, !bReadOnly);
                 if (rkey != null)
                 {
-                    obj = rkey.GetValue(sKeyName);
+                    value = rkey.GetValue(sKeyName);
                     rkey.Close();
-                    if (obj != null)
-                        return obj;
+                    if (value != null)
+                        return value;
                 }
 
             }
@@ -156,10 +156,10 @@ namespace ThemeEditor
         /// </summary>
         public bool GetStringValue(string sKeyName, ref string sValue)
         {
-            Object obj = GetVersionKey(sKeyName, true);
-            if (obj != null)
+            Object value = GetVersionKey(sKeyName, true);
+            if (value != null)
             {
-                sValue = obj.ToString();
+                sValue = value.ToString();
                 return true;
             }
             return false;
@@ -167,12 +167,12 @@ namespace ThemeEditor
 
         public bool GetBoolValue(string sKeyName, ref bool bValue)
         {
-            Object obj = GetVersionKey(sKeyName, true);
-            if (obj != null)
+            Object value = GetVersionKey(sKeyName, true);
+            if (value != null)
             {
                 // Any value other than "0" reads as true, including text such as "false". This
                 // pairs with SetValue(bool), which writes "1" or "0".
-                bValue = obj.ToString() == "0" ? false : true;
+                bValue = value.ToString() == "0" ? false : true;
                 return true;
             }
             return false;
@@ -180,11 +180,11 @@ namespace ThemeEditor
 
         public bool GetIntValue(string sKeyName, ref int nValue)
         {
-            Object obj = GetVersionKey(sKeyName, true);
-            if (obj != null)
+            Object value = GetVersionKey(sKeyName, true);
+            if (value != null)
             {
                 // On a parse failure, TryParse sets nValue to 0 and the method returns false.
-                try { return Int32.TryParse(obj.ToString(), out nValue); }
+                try { return Int32.TryParse(value.ToString(), out nValue); }
                 catch (System.Exception)
                 { }
             }
@@ -193,15 +193,15 @@ namespace ThemeEditor
 
         public bool GetDoubleValue(string sKeyName, ref double nValue)
         {
-            Object obj = GetVersionKey(sKeyName, true);
-            if (obj != null)
+            Object value = GetVersionKey(sKeyName, true);
+            if (value != null)
             {
 
                 try
                 {
                     // This parses with the current culture, which matches SetValue(double) writing
                     // with ToString() on the same machine.
-                    return double.TryParse(obj.ToString(), out nValue);
+                    return double.TryParse(value.ToString(), out nValue);
                 }
                 catch (System.Exception)
                 { }
