@@ -442,7 +442,7 @@ namespace ThemeEditor
                 workArea.Scale = (scrollViewer.ViewportHeight / workArea.Height);
             }
         }
-        private void IncreseZoomCmdExecuted(object sender, ExecutedRoutedEventArgs e)
+        private void IncreaseZoomCmdExecuted(object sender, ExecutedRoutedEventArgs e)
         {
             // Any manual zoom turns fitting off, so later window resizes keep the chosen scale.
             FitWorkArea = false;
@@ -486,7 +486,7 @@ namespace ThemeEditor
                 MouseEventArgs be = (MouseEventArgs)e.Parameter;
                 Point old = be.GetPosition(workArea);
                 // The scale is clamped to MinZoom. The cursor-anchoring steps below mirror those
-                // in IncreseZoomCmdExecuted.
+                // in IncreaseZoomCmdExecuted.
                 workArea.Scale = Math.Max(workArea.Scale - Properties.Settings.Default.ZoomStep, Properties.Settings.Default.MinZoom);
                 workArea.UpdateLayout();
                 Point current = be.GetPosition(workArea);
@@ -569,24 +569,24 @@ namespace ThemeEditor
             List<Area> targets = GetCommandTargetItem(e);
             if (targets != null && targets.Count > 0)
             {
-                List<Area> cantDelteTareas = new List<Area>();
-                List<Area> deletableAres = new List<Area>(); ;
+                List<Area> cantDeleteAreas = new List<Area>();
+                List<Area> deletableAreas = new List<Area>(); ;
 
                 foreach (Area target in targets)
                 {
                     if (!this.ThemeView.Areas.CanRemove(target))
                     {
-                        cantDelteTareas.Add(target);
+                        cantDeleteAreas.Add(target);
                         continue;
                     }
 
                     target.IsDeleted = true;
-                    deletableAres.Add(target);
+                    deletableAreas.Add(target);
                 }
 
                 // The warning appears only when nothing at all could be deleted. If some items can
                 // be deleted, the undeletable ones are skipped silently.
-                if (deletableAres.Count == 0 &&
+                if (deletableAreas.Count == 0 &&
                     Properties.Settings.Default.WarnOnDeleteFail)
                 {
                     DialogWindow.Show<string>(App.MainWindow,
@@ -600,12 +600,11 @@ namespace ThemeEditor
                     return;
                 }
 
-                if (deletableAres.Count > 0)
+                if (deletableAreas.Count > 0)
                 {
-                    Comparison<Area> areaComparison = new Comparison<Area>(Area.compareOrderAscending);
-                    deletableAres.Sort(areaComparison);
+                    deletableAreas.Sort(new Comparison<Area>(Area.compareOrderAscending));
                     List<Group> groupingObjects = new List<Group>();
-                    foreach (Area area in deletableAres)
+                    foreach (Area area in deletableAreas)
                     {
                         Group parentGroup = area.GetTopLevelOwnerGroup();
                         if (parentGroup != null)
@@ -618,7 +617,7 @@ namespace ThemeEditor
                     }
                     // The inverse of an add is the removal. Do runs it and places it on the undo
                     // stack, so undoing re-adds the items along with their grouping.
-                    Command Undo = new AddToThemeViewCommand(this.ThemeView.Areas, deletableAres, this.workArea, groupingObjects).Inverse(); ;// Blow away grouping for selected objects if group deleted     
+                    Command Undo = new AddToThemeViewCommand(this.ThemeView.Areas, deletableAreas, this.workArea, groupingObjects).Inverse(); ;// Blow away grouping for selected objects if group deleted     
 
                     ((Window1)Window.GetWindow(this)).CommandStack.Do(Undo);
                     // Runs after the removal so the remaining areas get a fresh ordering.
@@ -730,7 +729,7 @@ namespace ThemeEditor
         /// enabled only while a drag is over the work area, and turned off again on leave, drop or
         /// mouse down.
         /// </summary>
-        private void srollViewer_DragEnter(object sender, DragEventArgs e)
+        private void scrollViewer_DragEnter(object sender, DragEventArgs e)
         {
             this.dropTarget.IsHitTestVisible = true;
         }
@@ -803,16 +802,14 @@ namespace ThemeEditor
             else if (e.Data.GetDataPresent("IndependentVPArea"))
             {
                 string toolboxtext = e.Data.GetData("IndependentVPArea") as string;
-                viewPortType viewPortKind = viewPortType.INDEPENDENT_VIEWPORT;
-                var item = ThemeView.NewModelArea("ModelArea", e.GetPosition(this.workArea), viewPortKind, new Rect());
+                var item = ThemeView.NewModelArea("ModelArea", e.GetPosition(this.workArea), viewPortType.INDEPENDENT_VIEWPORT, new Rect());
                 dragItems.Add(item);
                 ThemeView.Areas.Add(item);
             }
             else if (e.Data.GetDataPresent("ProjectedVPArea"))
             {
                 string toolboxtext = e.Data.GetData("ProjectedVPArea") as string;
-                viewPortType viewPortKind = viewPortType.PROJECTED_VIEWPORT;
-                var item = ThemeView.NewModelArea("ModelArea", e.GetPosition(this.workArea), viewPortKind, new Rect());
+                var item = ThemeView.NewModelArea("ModelArea", e.GetPosition(this.workArea), viewPortType.PROJECTED_VIEWPORT, new Rect());
                 dragItems.Add(item);
                 ThemeView.Areas.Add(item);
             }
@@ -906,42 +903,42 @@ namespace ThemeEditor
         /// Each insert tool is one-shot. After one click it resets ActiveInsertControl and
         /// isAnyCommandActive, even when a viewport insert is refused.
         /// </summary>
-        private void cretaeControlOnMouseDown(Object sender, System.Windows.Input.MouseButtonEventArgs e)
+        private void createControlOnMouseDown(Object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             switch (((Window1)Window.GetWindow(this)).ActiveInsertControl)
             {
                 case InsertControl.RECTANGLE:  // Create Rectangle
-                    Area Axx = ThemeView.NewRectangleShapeArea("TableArea", e.GetPosition(this.workArea), new Rect());
-                    Command CC = new AddToThemeViewCommand(ThemeView.Areas, new Area[] { Axx }, this.workArea, null);
-                    ((Window1)Window.GetWindow(this)).CommandStack.Do(CC);
+                    Area rectangleArea = ThemeView.NewRectangleShapeArea("TableArea", e.GetPosition(this.workArea), new Rect());
+                    Command addRectangle = new AddToThemeViewCommand(ThemeView.Areas, new Area[] { rectangleArea }, this.workArea, null);
+                    ((Window1)Window.GetWindow(this)).CommandStack.Do(addRectangle);
                     ((Window1)Window.GetWindow(this)).ActiveInsertControl = InsertControl.NONE;//disable generator until used again
                     ((Window1)Window.GetWindow(this)).ActiveWorkArea.isAnyCommandActive = false;
                     break;
                 case InsertControl.HORIZONTAL_LINE:  // Create Horizontal Line
-                    Area Ax = ThemeView.NewHorizontalLineShapeArea("TableArea", e.GetPosition(this.workArea));
-                    Command C = new AddToThemeViewCommand(ThemeView.Areas, new Area[] { Ax }, this.workArea, null);
-                    ((Window1)Window.GetWindow(this)).CommandStack.Do(C);
+                    Area horizontalLineArea = ThemeView.NewHorizontalLineShapeArea("TableArea", e.GetPosition(this.workArea));
+                    Command addHorizontalLine = new AddToThemeViewCommand(ThemeView.Areas, new Area[] { horizontalLineArea }, this.workArea, null);
+                    ((Window1)Window.GetWindow(this)).CommandStack.Do(addHorizontalLine);
                     ((Window1)Window.GetWindow(this)).ActiveInsertControl = InsertControl.NONE;//disable generator until used again
                     ((Window1)Window.GetWindow(this)).ActiveWorkArea.isAnyCommandActive = false;
                     break;
                 case InsertControl.VERTICAL_LINE:  // Create Vertical Line
-                    Area Ax1 = ThemeView.NewVerticalLineShapeArea("TableArea", e.GetPosition(this.workArea));
-                    Command C1 = new AddToThemeViewCommand(ThemeView.Areas, new Area[] { Ax1 }, this.workArea, null);
-                    ((Window1)Window.GetWindow(this)).CommandStack.Do(C1);
+                    Area verticalLineArea = ThemeView.NewVerticalLineShapeArea("TableArea", e.GetPosition(this.workArea));
+                    Command addVerticalLine = new AddToThemeViewCommand(ThemeView.Areas, new Area[] { verticalLineArea }, this.workArea, null);
+                    ((Window1)Window.GetWindow(this)).CommandStack.Do(addVerticalLine);
                     ((Window1)Window.GetWindow(this)).ActiveInsertControl = InsertControl.NONE;//disable generator until used again
                     ((Window1)Window.GetWindow(this)).ActiveWorkArea.isAnyCommandActive = false;
                     break;
                 case InsertControl.BOMTABLE:  // Create BOM Table
-                    Area Aa = ThemeView.NewBOMArea("TableArea", e.GetPosition(this.workArea), new Rect());
-                    Command Ca = new AddToThemeViewCommand(ThemeView.Areas, new Area[] { Aa }, this.workArea, null);
-                    ((Window1)Window.GetWindow(this)).CommandStack.Do(Ca);
+                    Area bomTableArea = ThemeView.NewBOMArea("TableArea", e.GetPosition(this.workArea), new Rect());
+                    Command addBomTable = new AddToThemeViewCommand(ThemeView.Areas, new Area[] { bomTableArea }, this.workArea, null);
+                    ((Window1)Window.GetWindow(this)).CommandStack.Do(addBomTable);
                     ((Window1)Window.GetWindow(this)).ActiveInsertControl = InsertControl.NONE;//disable generator until used again
                     ((Window1)Window.GetWindow(this)).ActiveWorkArea.isAnyCommandActive = false;
                     break;
                 case InsertControl.TEXT:  // Create Text Area
-                    Area Ab = ThemeView.NewTextArea("TextArea", e.GetPosition(this.workArea), new Rect());
-                    Command Cb = new AddToThemeViewCommand(ThemeView.Areas, new Area[] { Ab }, this.workArea, null);
-                    ((Window1)Window.GetWindow(this)).CommandStack.Do(Cb);
+                    Area textArea = ThemeView.NewTextArea("TextArea", e.GetPosition(this.workArea), new Rect());
+                    Command addTextArea = new AddToThemeViewCommand(ThemeView.Areas, new Area[] { textArea }, this.workArea, null);
+                    ((Window1)Window.GetWindow(this)).CommandStack.Do(addTextArea);
                     ((Window1)Window.GetWindow(this)).ActiveInsertControl = InsertControl.NONE;//disable generator until used again
                     ((Window1)Window.GetWindow(this)).ActiveWorkArea.isAnyCommandActive = false;
 
@@ -949,8 +946,7 @@ namespace ThemeEditor
                 case InsertControl.INDEPENDENT_VP:  // Create Independent Model Area
                     if (((Window1)Window.GetWindow(this)).CanInsertIndpdntVP)
                     {
-                        viewPortType viewPortKind = viewPortType.INDEPENDENT_VIEWPORT;
-                        Area model = ThemeView.NewModelArea("ModelArea", e.GetPosition(this.workArea), viewPortKind, new Rect());
+                        Area model = ThemeView.NewModelArea("ModelArea", e.GetPosition(this.workArea), viewPortType.INDEPENDENT_VIEWPORT, new Rect());
                         Command Cmodel = new AddToThemeViewCommand(ThemeView.Areas, new Area[] { model }, this.workArea, null);
                         ((Window1)Window.GetWindow(this)).CommandStack.Do(Cmodel);
                         // Only independent viewports trigger this update of the theme's
@@ -968,8 +964,7 @@ namespace ThemeEditor
                 case InsertControl.PROJECTED_VP:  // Create Projected Model Area
                     if (((Window1)Window.GetWindow(this)).CanInsertProjVP)
                     {
-                        viewPortType viewPortKind = viewPortType.PROJECTED_VIEWPORT;
-                        Area model = ThemeView.NewModelArea("ModelArea", e.GetPosition(this.workArea), viewPortKind, new Rect());
+                        Area model = ThemeView.NewModelArea("ModelArea", e.GetPosition(this.workArea), viewPortType.PROJECTED_VIEWPORT, new Rect());
                         Command Cmodel = new AddToThemeViewCommand(ThemeView.Areas, new Area[] { model }, this.workArea, null);
                         ((Window1)Window.GetWindow(this)).CommandStack.Do(Cmodel);
                     }
@@ -983,27 +978,27 @@ namespace ThemeEditor
                     break;
 
                 case InsertControl.IMPORTED_NOTE:  // Create Imported Note
-                    Area Ad = ThemeView.NewNoteArea("ImportedNote", e.GetPosition(this.workArea), new Rect());
-                    Command Cd = new AddToThemeViewCommand(ThemeView.Areas, new Area[] { Ad }, this.workArea, null);
-                    ((Window1)Window.GetWindow(this)).CommandStack.Do(Cd);
+                    Area noteArea = ThemeView.NewNoteArea("ImportedNote", e.GetPosition(this.workArea), new Rect());
+                    Command addNote = new AddToThemeViewCommand(ThemeView.Areas, new Area[] { noteArea }, this.workArea, null);
+                    ((Window1)Window.GetWindow(this)).CommandStack.Do(addNote);
                     ((Window1)Window.GetWindow(this)).ActiveInsertControl = InsertControl.NONE;//disable generator until used again
                     ((Window1)Window.GetWindow(this)).ActiveWorkArea.isAnyCommandActive = false;
 
                     break;
 
                 case InsertControl.BENDTABLE:  // Create Bend Table
-                    Area Ae = ThemeView.NewBendArea("BendTableArea", e.GetPosition(this.workArea), new Rect());
-                    Command Ce = new AddToThemeViewCommand(ThemeView.Areas, new Area[] { Ae }, this.workArea, null);
-                    ((Window1)Window.GetWindow(this)).CommandStack.Do(Ce);
+                    Area bendTableArea = ThemeView.NewBendArea("BendTableArea", e.GetPosition(this.workArea), new Rect());
+                    Command addBendTable = new AddToThemeViewCommand(ThemeView.Areas, new Area[] { bendTableArea }, this.workArea, null);
+                    ((Window1)Window.GetWindow(this)).CommandStack.Do(addBendTable);
                     ((Window1)Window.GetWindow(this)).ActiveInsertControl = InsertControl.NONE;//disable generator until used again
                     ((Window1)Window.GetWindow(this)).ActiveWorkArea.isAnyCommandActive = false;
 
                     break;
 
                 case InsertControl.HOLETABLE:  // Create Hole Table
-                    Area Af = ThemeView.NewHoleArea("HoleTableArea", e.GetPosition(this.workArea), new Rect());
-                    Command Cf = new AddToThemeViewCommand(ThemeView.Areas, new Area[] { Af }, this.workArea, null);
-                    ((Window1)Window.GetWindow(this)).CommandStack.Do(Cf);
+                    Area holeTableArea = ThemeView.NewHoleArea("HoleTableArea", e.GetPosition(this.workArea), new Rect());
+                    Command addHoleTable = new AddToThemeViewCommand(ThemeView.Areas, new Area[] { holeTableArea }, this.workArea, null);
+                    ((Window1)Window.GetWindow(this)).CommandStack.Do(addHoleTable);
                     ((Window1)Window.GetWindow(this)).ActiveInsertControl = InsertControl.NONE;//disable generator until used again
                     ((Window1)Window.GetWindow(this)).ActiveWorkArea.isAnyCommandActive = false;
 
@@ -1052,19 +1047,19 @@ namespace ThemeEditor
                             {
                                 IsStyleSet = !textArea.text_style.IsBold;
                                 cmd = new ChangePropertyCommand<TextStyle, bool>(
-                                            textArea.text_style, "IsBold", (bool)IsStyleSet);
+                                            textArea.text_style, "IsBold", IsStyleSet);
                             }
                             else if ((switchKey.Key) == (Key.I))
                             {
                                 IsStyleSet = !textArea.text_style.IsItalic;
                                 cmd = new ChangePropertyCommand<TextStyle, bool>(
-                                            textArea.text_style, "IsItalic", (bool)IsStyleSet);
+                                            textArea.text_style, "IsItalic", IsStyleSet);
                             }
                             else if ((switchKey.Key) == (Key.U))
                             {
                                 IsStyleSet = !textArea.text_style.IsUnderline;
                                 cmd = new ChangePropertyCommand<TextStyle, bool>(
-                                            textArea.text_style, "IsUnderline", (bool)IsStyleSet);
+                                            textArea.text_style, "IsUnderline", IsStyleSet);
                             }
 
                             // A command whose old and new values are equal is not pushed, so no
@@ -1086,7 +1081,7 @@ namespace ThemeEditor
             if (this.workArea.isAnyCommandActive)
             {    // draw table area
 
-                cretaeControlOnMouseDown(sender, e);
+                createControlOnMouseDown(sender, e);
                 e.Handled = true;
 
             }
