@@ -216,7 +216,7 @@ namespace ThemeCompile
         protected void CompileImage(Image image, double dpi, int quality)
         {
             //if this is a portrait theme, the projections can override the constant height
-            double height = 612;
+            double height = Theme.HEIGHT;
             // The output height is 612 unless paperHeight is positive; then a portrait page takes
             // paperHeight and any other orientation takes paperWidth.
             if (theme.paperHeight > 0)
@@ -231,8 +231,8 @@ namespace ThemeCompile
             // Pixel size is the DIP size scaled by dpi/96. For example, a 792-wide rect at 150 dpi
             // gives 792 / 96 * 150 = 1237.5, which Convert.ToInt32 rounds to the even 1238. A side
             // that rounds to 0 is rejected by RenderTargetBitmap.
-            RenderTargetBitmap renderedBitmap = new RenderTargetBitmap(System.Convert.ToInt32(rect.Width / 96.0 * dpi),
-                System.Convert.ToInt32(rect.Height / 96.0 * dpi), dpi, dpi, PixelFormats.Pbgra32);
+            RenderTargetBitmap renderedBitmap = new RenderTargetBitmap(System.Convert.ToInt32(rect.Width / Wpf.Dpi * dpi),
+                System.Convert.ToInt32(rect.Height / Wpf.Dpi * dpi), dpi, dpi, PixelFormats.Pbgra32);
 
             RectCanvas renderCanvas = new RectCanvas();
             renderCanvas.Height = rect.Height;
