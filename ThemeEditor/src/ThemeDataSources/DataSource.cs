@@ -273,8 +273,8 @@ namespace ThemeDataSources
             // Closing the writer flushes the XML and closes the caller's stream.
             TextWriter writer=new StreamWriter(stream);
 
-            XmlSerializer deserializer=new XmlSerializer(typeof(Theme));
-            deserializer.Serialize(writer, theme);
+            XmlSerializer serializer=new XmlSerializer(typeof(Theme));
+            serializer.Serialize(writer, theme);
 
             writer.Close();
          }

@@ -173,8 +173,8 @@ namespace ThemeDataSources
             // StreamWriter(path) creates the file or truncates an existing one.
             using(TextWriter writer=new StreamWriter(ThemeXmlFile.FullName))
             {
-               XmlSerializer deserializer=new XmlSerializer(typeof(Theme));
-               deserializer.Serialize(writer, theme);
+               XmlSerializer serializer=new XmlSerializer(typeof(Theme));
+               serializer.Serialize(writer, theme);
             }
          }
          catch(sec.SecurityException e)
@@ -214,8 +214,8 @@ namespace ThemeDataSources
             }
             using(TextWriter writer=new StreamWriter(ThemeXmlFile.FullName))
             {
-               XmlSerializer deserializer=new XmlSerializer(typeof(MasterTheme));
-               deserializer.Serialize(writer, masterThm);
+               XmlSerializer serializer=new XmlSerializer(typeof(MasterTheme));
+               serializer.Serialize(writer, masterThm);
             }
          }
          catch(sec.SecurityException e)
