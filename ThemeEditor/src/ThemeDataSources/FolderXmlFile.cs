@@ -86,8 +86,7 @@ namespace ThemeDataSources
             using(TextReader reader=new StreamReader(ThemeXmlFile.FullName))
             {
                XmlSerializer deserializer=new XmlSerializer(typeof(Theme));
-               Theme thm=(Theme)deserializer.Deserialize(reader);
-               return thm;
+               return (Theme)deserializer.Deserialize(reader);
             }
          }
          catch(DirectoryNotFoundException e)
@@ -130,8 +129,7 @@ namespace ThemeDataSources
             }
             // Post-load processing runs only after a successful deserialization. Its IO or
             // InvalidOperation exceptions are mapped by the handlers below as well.
-            ThemeEditor.HandleDataHelper handlerwm=new ThemeEditor.HandleDataHelper(masterThm);
-            handlerwm.updateOnload();
+            new ThemeEditor.HandleDataHelper(masterThm).updateOnload();
 
             return masterThm;
          }
