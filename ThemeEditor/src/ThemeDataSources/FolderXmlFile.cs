@@ -247,11 +247,11 @@ namespace ThemeDataSources
       {
          try
          {
-            FileStream sa=data as FileStream;
+            FileStream dataFile=data as FileStream;
             // If the source already is the target file, FileMode.Create below would truncate it
             // before it is read, so nothing is copied. The check is an exact string match on the
             // full path with a backslash separator.
-            if(sa!=null && object.Equals(sa.Name, BaseDirectory.FullName+"\\"+name))
+            if(dataFile!=null && object.Equals(dataFile.Name, BaseDirectory.FullName+"\\"+name))
             {
                return;
             }
