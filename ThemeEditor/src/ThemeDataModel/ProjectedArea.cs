@@ -66,31 +66,31 @@ namespace ThemeDataModel
 
         public override string getProjectionSidename()
         {
-            string projectionSizeName = null;
-            App a = App.Current as App;
+            string projectionSideName = null;
+            App app = App.Current as App;
             switch(this.SideOfProjection)
             {
                 case projectionSide.BACK:
-                    projectionSizeName = a.GetResourceString("BACKPROJECTION");
+                    projectionSideName = app.GetResourceString("BACKPROJECTION");
                     break;
                 case projectionSide.TOP:
-                    projectionSizeName = a.GetResourceString("TOPPROJECTION");
+                    projectionSideName = app.GetResourceString("TOPPROJECTION");
                     break;
                 case projectionSide.BOTTOM:
-                    projectionSizeName = a.GetResourceString("BOTTOMPROJECTION");
+                    projectionSideName = app.GetResourceString("BOTTOMPROJECTION");
                     break;
                 case projectionSide.RIGHT:
-                    projectionSizeName = a.GetResourceString("RIGHTPROJECTION");
+                    projectionSideName = app.GetResourceString("RIGHTPROJECTION");
                     break;
                 case projectionSide.LEFT:
-                    projectionSizeName = a.GetResourceString("LEFTPROJECTION");
+                    projectionSideName = app.GetResourceString("LEFTPROJECTION");
                     break;
                 case projectionSide.ISOMETRIC:
-                    projectionSizeName = a.GetResourceString("ISOMETRICPROJECTION");
+                    projectionSideName = app.GetResourceString("ISOMETRICPROJECTION");
                     break;
             }
             // A side not listed yields null, so the name carries no suffix.
-            return projectionSizeName;
+            return projectionSideName;
         }
     }
 }
