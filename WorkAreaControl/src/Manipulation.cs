@@ -34,7 +34,7 @@ namespace WorkAreaControl
         protected DragResizeControl primaryControl;
 
         /// <summary>
-        /// Public flag that no code shown here reads or sets.
+        /// Set when the manipulation moves items dragged in from outside the work area.
         /// </summary>
         public bool FromDrag;
 
