@@ -104,13 +104,13 @@ namespace ThemeEditor
         private void FormatPainter_Click(object sender, RoutedEventArgs e)
         {
             IsFormatPainterEnabled = ((ToggleButton)sender).IsChecked == true;
-            obj = null;
+            formatPainterStyle = null;
             if (IsFormatPainterEnabled && ActiveWorkArea != null && ActiveWorkArea.SelectedItems.Count == 1)
             {
                 object item = ActiveWorkArea.SelectedItems[0];
-                obj = item is TextArea ? ((TextArea)item).text_style : item is ImportedNote ? ((ImportedNote)item).text_style : null;
+                formatPainterStyle = item is TextArea ? ((TextArea)item).text_style : item is ImportedNote ? ((ImportedNote)item).text_style : null;
             }
-            postSelectionFormatPainter = obj == null;
+            postSelectionFormatPainter = formatPainterStyle == null;
             postSelectionDone = false;
         }
 

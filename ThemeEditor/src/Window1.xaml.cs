@@ -92,24 +92,24 @@ namespace ThemeEditor
         }
 
         /// <summary>
-        /// While on, selecting a text area or imported note gives it the style in obj.
+        /// While on, selecting a text area or imported note gives it the style in formatPainterStyle.
         /// </summary>
         public bool IsFormatPainterEnabled { get; set; }
 
         /// <summary>
-        /// Set when obj is to be taken from the next area selected rather than given.
+        /// Set when formatPainterStyle is to be taken from the next area selected rather than given.
         /// </summary>
         public bool postSelectionFormatPainter { get; set; }
 
         /// <summary>
-        /// Set once obj has been taken from the selection.
+        /// Set once formatPainterStyle has been taken from the selection.
         /// </summary>
         public bool postSelectionDone { get; set; }
 
         /// <summary>
         /// The style the format painter gives.
         /// </summary>
-        public TextStyle obj { get; set; }
+        public TextStyle formatPainterStyle { get; set; }
 
         private TabContentUserControl ActivePage
         {

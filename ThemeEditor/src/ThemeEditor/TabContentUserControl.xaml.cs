@@ -158,7 +158,7 @@ namespace ThemeEditor
             {
                 win.markSelectedItem(e);
                 // With the format painter on and a single item selected, the first pick under
-                // postSelectionFormatPainter stores that item's style in win.obj. Each later pick
+                // postSelectionFormatPainter stores that item's style in win.formatPainterStyle. Each later pick
                 // applies the stored style through the undo stack. Locked items are left
                 // unchanged. A deselection that leaves one item picks nothing.
                 if (workArea.SelectedItems.Count == 1 && win.IsFormatPainterEnabled && e.AddedItems.Count > 0)
@@ -168,7 +168,7 @@ namespace ThemeEditor
                     {
                         if ((win.postSelectionFormatPainter) && !(win.postSelectionDone))
                         {
-                            win.obj = ((TextArea)selectedObj).text_style;
+                            win.formatPainterStyle = ((TextArea)selectedObj).text_style;
                             win.postSelectionDone = true;
                         }
                         else
@@ -176,7 +176,7 @@ namespace ThemeEditor
                             TextArea text_Source = selectedObj as TextArea;
                             if (!(text_Source.IsLocked))
                             {
-                                Utility.Undo.Command c = new ThemeEditor.Commands.FormatPainterCmd(win.obj, text_Source.text_style);
+                                Utility.Undo.Command c = new ThemeEditor.Commands.FormatPainterCmd(win.formatPainterStyle, text_Source.text_style);
                                 win.CommandStack.Do(c);
                             }
                         }
@@ -187,7 +187,7 @@ namespace ThemeEditor
                     {
                         if ((win.postSelectionFormatPainter) && !(win.postSelectionDone))
                         {
-                            win.obj = ((ImportedNote)selectedObj).text_style;
+                            win.formatPainterStyle = ((ImportedNote)selectedObj).text_style;
                             win.postSelectionDone = true;
                         }
                         else
@@ -195,7 +195,7 @@ namespace ThemeEditor
                             ImportedNote text_Source = selectedObj as ImportedNote;
                             if (!(text_Source.IsLocked))
                             {
-                                Utility.Undo.Command c = new ThemeEditor.Commands.FormatPainterCmd(win.obj, text_Source.text_style);
+                                Utility.Undo.Command c = new ThemeEditor.Commands.FormatPainterCmd(win.formatPainterStyle, text_Source.text_style);
                                 win.CommandStack.Do(c);
                             }
                         }
