@@ -18,7 +18,7 @@ namespace Utility.Dialog
 			case MessageBoxImage.Question: return SystemIcons.Question;
 			case MessageBoxImage.Warning: return SystemIcons.Warning;
 			case MessageBoxImage.Information: return SystemIcons.Information;
-			// None and unlisted values such as Asterisk give no icon, so the image is empty.
+			// Asterisk, Hand, Stop and Exclamation share the values above; None and any other value give no icon, so the image is empty.
 			case MessageBoxImage.None:
 				return null;
 			default:
